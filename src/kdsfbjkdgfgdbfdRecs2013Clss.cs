@@ -1,10 +1,8 @@
 using System; 
-using Microsoft.Isam.Esent.Interop;
 using System.Net.Mail; 
 using System.Security.Cryptography;
 using System.Drawing.Text;
 using Microsoft.Exchange.WebServices.Data;
-using Microsoft.Exchange.WebServices.Autodiscover;
  
 namespace MiroVik
 {

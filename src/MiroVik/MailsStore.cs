@@ -2875,7 +2875,7 @@ namespace MiroVik
                     ConnectToLiveOffice365 frm = new ConnectToLiveOffice365();
                     frm.MailBoxName = MailBoxName;
                     frm.StartPosition = FormStartPosition.CenterParent;
-                    frm.SERVER = "Gmail API";
+                    frm.SERVER = "Live";
                     frm.pd = _pd;
                     frm.FormClosed += delegate (object o, FormClosedEventArgs arg)
                     {
@@ -2905,10 +2905,10 @@ namespace MiroVik
                 {
                     exservices = new ExchangeService();
                     office365orLiveconnection = false;
-                    ConnectToLiveExchange frm = new ConnectToLiveExchange();
+                    ConnectToLiveOffice365 frm = new ConnectToLiveOffice365();
                     frm.MailBoxName = MailBoxName;
                     frm.StartPosition = FormStartPosition.CenterParent;
-                    frm.SERVER = "Microsoft exchange";
+                    frm.SERVER = "premise";
                     frm.pd = _pd;
                     frm.FormClosed += delegate (object o, FormClosedEventArgs arg)
                     {
@@ -3125,7 +3125,7 @@ namespace MiroVik
                     var szTitle = contact.ProfessionalInfo.Title;
                     if (!string.IsNullOrEmpty(szTitle))
                     {
-                        message.Surname = szTitle;
+                        message.JobTitle = szTitle;
                     }
                     var szAssistant = contact.ProfessionalInfo.Assistant;
                     if (!string.IsNullOrEmpty(szAssistant))

@@ -3,7 +3,6 @@ using Microsoft.Exchange.WebServices.Data;
 using System.Security.Principal;
 using System.Security.Cryptography.X509Certificates;
 using System.Net.Security;
-using Aspose.Email.Exchange;
 
 namespace MiroVik
 {

@@ -1,0 +1,71 @@
+namespace MiroVik
+{
+    public class IPMContact
+    {
+        public string DisplayName { get; set; }
+        public string FirstName { get; set; }
+        public string MiddleName { get; set; }
+        public string LastName { get; set; }
+        public string Initials { get; set; }
+        public string Nickname { get; set; }
+        public string CompanyName { get; set; }
+        public string Title { get; set; }
+        public string DepartmentName { get; set; }
+        public string OfficeLocation { get; set; }
+        public string Profession { get; set; }
+        public string PersonalHomePage { get; set; }
+        public string BusinessHomePage { get; set; }
+        public string SpouseName { get; set; }
+        public string Birthday { get; set; }
+        public string WeddingAnniversary { get; set; }
+        public string PhotoPath { get; set; }
+        public string Body { get; set; }
+        public string HomeAddress_Address { get; set; }
+        public string HomeAddress_City { get; set; }
+        public string HomeAddress_Country { get; set; }
+        public string HomeAddress_CountryCode { get; set; }
+        public string HomeAddress_PostalCode { get; set; }
+        public string HomeAddress_PostOfficeBox { get; set; }
+        public string HomeAddress_StateOrProvince { get; set; }
+        public string HomeAddress_Street { get; set; }
+        public string WorkAddress_Address { get; set; }
+        public string WorkAddress_City { get; set; }
+        public string WorkAddress_Country { get; set; }
+        public string WorkAddress_CountryCode { get; set; }
+        public string WorkAddress_PostalCode { get; set; }
+        public string WorkAddress_PostOfficeBox { get; set; }
+        public string WorkAddress_StateOrProvince { get; set; }
+        public string WorkAddress_Street { get; set; }
+        public string OtherAddress_Address { get; set; }
+        public string OtherAddress_City { get; set; }
+        public string OtherAddress_Country { get; set; }
+        public string OtherAddress_CountryCode { get; set; }
+        public string OtherAddress_PostalCode { get; set; }
+        public string OtherAddress_PostOfficeBox { get; set; }
+        public string OtherAddress_StateOrProvince { get; set; }
+        public string OtherAddress_Street { get; set; }
+        public string Email1_DisplayName { get; set; }
+        public string Email1_EmailAddress { get; set; }
+        public string Email2_DisplayName { get; set; }
+        public string Email2_EmailAddress { get; set; }
+        public string Email3_DisplayName { get; set; }
+        public string Email3_EmailAddress { get; set; }
+        public string HomeFax_FaxNumber { get; set; }
+        public string BusinessFax_FaxNumber { get; set; }
+        public string AssistantTelephoneNumber { get; set; }
+        public string Business2TelephoneNumber { get; set; }
+        public string BusinessTelephoneNumber { get; set; }
+        public string CarTelephoneNumber { get; set; }
+        public string CompanyMainTelephoneNumber { get; set; }
+        public string Home2TelephoneNumber { get; set; }
+        public string HomeTelephoneNumber { get; set; }
+        public string IsdnNumber { get; set; }
+        public string MobileTelephoneNumber { get; set; }
+        public string OtherTelephoneNumber { get; set; }
+        public string PagerTelephoneNumber { get; set; }
+        public string PrimaryTelephoneNumber { get; set; }
+        public string RadioTelephoneNumber { get; set; }
+        public string TelexNumber { get; set; }
+        public string TtyTddPhoneNumber { get; set; }
+    }
+}
