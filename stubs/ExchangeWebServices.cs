@@ -255,14 +255,8 @@ namespace Microsoft.Exchange.WebServices.Data
 
         protected T Get<T>(string name)
         {
-            foreach (var property in _properties)
-            {
-                if (property.Key == name)
-                {
-                    return (T)property.Value;
-                }
-            }
-            return default(T);
+            int index = _properties.FindIndex(p => p.Key == name);
+            return index < 0 ? default(T) : (T)_properties[index].Value;
         }
 
         protected void Set(string name, object value)
@@ -308,7 +302,11 @@ namespace Microsoft.Exchange.WebServices.Data
                     writer.WriteEndElement();
                 }
             }
-            else if (value is IEnumerable items && !(value is string) && !(value is byte[]))
+            else if (value is byte[] bytes)
+            {
+                writer.WriteBase64(bytes, 0, bytes.Length);
+            }
+            else if (value is IEnumerable items && !(value is string))
             {
                 foreach (object item in items)
                 {
@@ -316,10 +314,6 @@ namespace Microsoft.Exchange.WebServices.Data
                     WriteValue(writer, item);
                     writer.WriteEndElement();
                 }
-            }
-            else if (value is byte[] bytes)
-            {
-                writer.WriteBase64(bytes, 0, bytes.Length);
             }
             else if (value is DateTime date)
             {

@@ -27,8 +27,7 @@ namespace MiroVik.Tests
         {
             using (var server = new StandInServer())
             {
-                MailsStore store = SignedIn(server);
-                string mailbox = Path.Combine(server.Root, "outlook.office365.com", "jane@contoso.com");
+                MailsStore store = SignedIn(server, out string mailbox);
 
                 var first = store.InitFolderPathID("Imported" + Separator + "Contacts", "IPM.Contact");
                 var second = store.InitFolderPathID("Imported" + Separator + "Contacts", "IPM.Contact");
@@ -47,7 +46,7 @@ namespace MiroVik.Tests
         {
             using (var server = new StandInServer())
             {
-                MailsStore store = SignedIn(server);
+                MailsStore store = SignedIn(server, out string mailbox);
                 store.InitFolderPathID("Contacts", "IPM.Contact");
                 var contact = new MapiContact { Body = "Met at the fair" };
                 contact.NameInfo = new MapiContactNamePropertySet("Jane", "Q", "Doe") { DisplayName = "Jane Doe" };
@@ -65,7 +64,7 @@ namespace MiroVik.Tests
 
                 store.ImportOffice365Contact(contact);
 
-                XElement saved = SavedItem(Path.Combine(server.Root, "outlook.office365.com", "jane@contoso.com", "Contacts"));
+                XElement saved = SavedItem(Path.Combine(mailbox, "Contacts"));
                 Assert.Equal("Contact", saved.Name.LocalName);
                 Assert.Equal("Jane Doe", (string)saved.Element("DisplayName"));
                 Assert.Equal("Jane", (string)saved.Element("GivenName"));
@@ -92,7 +91,7 @@ namespace MiroVik.Tests
         {
             using (var server = new StandInServer())
             {
-                MailsStore store = SignedIn(server);
+                MailsStore store = SignedIn(server, out string mailbox);
                 store.InitFolderPathID("Calendar", "Calendar");
                 var start = new DateTime(2026, 12, 11, 9, 0, 0);
                 var appointment = new MapiCalendar { Subject = "Review", Location = "Room 4", StartDate = start, EndDate = start.AddHours(1), Body = "Agenda" };
@@ -101,7 +100,7 @@ namespace MiroVik.Tests
 
                 store.ImportOffice365Calander(appointment);
 
-                string folder = Path.Combine(server.Root, "outlook.office365.com", "jane@contoso.com", "Calendar");
+                string folder = Path.Combine(mailbox, "Calendar");
                 XElement saved = SavedItem(folder);
                 Assert.Equal("IPF.Appointment", File.ReadAllText(folder + ".folderclass"));
                 Assert.Equal("Appointment", saved.Name.LocalName);
@@ -121,8 +120,7 @@ namespace MiroVik.Tests
         {
             using (var server = new StandInServer())
             {
-                MailsStore store = SignedIn(server);
-                string mailbox = Path.Combine(server.Root, "outlook.office365.com", "jane@contoso.com");
+                MailsStore store = SignedIn(server, out string mailbox);
                 var start = new DateTime(2026, 12, 11);
                 store.InitFolderPathID("Tasks", "IPM.Task");
                 store.ImportOffice365Task(new MapiTask { Subject = "Call back", StartDate = start, DueDate = start.AddDays(1), Body = "About the order" });
@@ -149,7 +147,7 @@ namespace MiroVik.Tests
             using (var server = new StandInServer())
             {
                 new MailsStore().ImportOffice365Contact(new MapiContact { Body = "Not signed in" });
-                MailsStore store = SignedIn(server);
+                MailsStore store = SignedIn(server, out _);
                 store.InitFolderPathID("Inbox", "IPF.Note");
                 string eml = Path.Combine(server.Root, "mail.eml");
                 File.WriteAllText(eml, "From: jane@contoso.com\r\nSubject: Hello\r\n\r\nHello\r\n");

@@ -104,10 +104,10 @@ namespace MiroVik.Tests
         public static readonly Action<Form> SignIn = dialog => ((Button)dialog.Controls["button1"]).PerformClick();
         public static readonly Action<Form> Cancel = dialog => ((Button)dialog.Controls["SignInAccountbutton"]).PerformClick();
 
-        // Signs a new MailsStore in to the Office 365 mailbox of the stand-in server, as a converter does first.
-        public static MailsStore SignedIn(StandInServer server, string user = "jane@contoso.com")
+        // Signs a new MailsStore in to a new Office 365 mailbox of the stand-in server, as a converter does first.
+        public static MailsStore SignedIn(StandInServer server, out string mailbox, string user = "jane@contoso.com")
         {
-            string mailbox = server.Mailbox("outlook.office365.com", user, "secret");
+            mailbox = server.Mailbox("outlook.office365.com", user, "secret");
             var store = new MailsStore();
             Assert.True(Run(() => store.ConnectToLiveOffice365Account("Gmail API", "Sales"), new List<string>(), Fill(user, "secret"), SignIn));
             return store;
