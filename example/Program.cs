@@ -27,7 +27,7 @@ namespace MiroVik.Example
                     contact.NameInfo.DisplayName = subject;
                     import = () => store.ImportOffice365Contact(contact);
                     break;
-                case "IPM.Appointment":
+                case "IPF.Appointment":
                     import = () => store.ImportOffice365Calander(new MapiCalendar { Subject = subject, Body = body, StartDate = DateTime.Now, EndDate = DateTime.Now.AddHours(1) });
                     break;
                 case "IPM.Task":
@@ -37,7 +37,7 @@ namespace MiroVik.Example
                     import = () => store.ImportOffice365StickyNote(new MapiNote { Subject = subject, Body = body });
                     break;
                 default:
-                    Console.WriteLine("The folder type must be one of IPM.Contact, IPM.Appointment, IPM.Task, IPM.StickyNote.");
+                    Console.WriteLine("The folder type must be one of IPM.Contact, IPF.Appointment, IPM.Task, IPM.StickyNote.");
                     return 2;
             }
 
