@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using System.Windows.Forms;
 using Microsoft.Exchange.WebServices.Data;
 using Xunit;
 using static MiroVik.Tests.SignInDialog;
@@ -46,18 +45,18 @@ namespace MiroVik.Tests
                 server.Mailbox("outlook.office365.com", "jane@contoso.com", "secret");
                 var store = new MailsStore();
                 var messages = new List<string>();
-                int stillOpen = 0;
+                bool stillOpen = false;
 
                 bool connected = Run(() => store.ConnectToLiveOffice365Account("Gmail API", "Sales"), messages,
                     Fill("", "secret"), SignIn,
                     Fill("jane@contoso.com", ""), SignIn,
                     Fill("jane at contoso", "secret"), SignIn,
                     Fill("jane@contoso.com", "wrong"), SignIn,
-                    dialog => stillOpen = Application.OpenForms.OfType<ConnectToLiveOffice365>().Count(),
+                    dialog => stillOpen = dialog.Visible,
                     Cancel);
 
                 Assert.False(connected);
-                Assert.Equal(1, stillOpen);
+                Assert.True(stillOpen);
                 Assert.Equal("Please enter email address", messages[0]);
                 Assert.Equal("Please enter password", messages[1]);
                 Assert.Equal("Please enter valid email address", messages[2]);

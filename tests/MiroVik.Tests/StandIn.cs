@@ -37,7 +37,8 @@ namespace MiroVik.Tests
     }
 
     // Drives the sign-in dialog as a person would: the call runs on its own UI thread, and a WinForms timer plays the steps
-    // on the dialog one at a time, each once the last has finished, and closes every message box, keeping its text.
+    // on the dialog that this call opened, one at a time, each once the last has finished, and closes every message box on
+    // its own thread, keeping its text.
     internal static class SignInDialog
     {
         public static bool Run(Func<bool> call, List<string> messages, params Action<Form>[] steps)
@@ -48,17 +49,24 @@ namespace MiroVik.Tests
             {
                 int next = 0;
                 bool busy = false;
+                Form dialog = null, answered = null;
                 var timer = new System.Windows.Forms.Timer { Interval = 50 };
                 timer.Tick += (s, e) =>
                 {
-                    Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
+                    Form[] open;
+                    lock (Application.OpenForms) // Mono adds and removes forms under this lock, from any thread
+                    {
+                        open = Application.OpenForms.Cast<Form>().ToArray();
+                    }
+                    Form box = open.FirstOrDefault(f => f.GetType().Name == "MessageBoxForm" && f != answered);
                     if (box != null)
                     {
                         messages.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box));
-                        box.Close();
+                        answered = box;
+                        box.BeginInvoke((Action)box.Close);
                         return;
                     }
-                    Form dialog = Application.OpenForms.OfType<ConnectToLiveOffice365>().FirstOrDefault();
+                    dialog = dialog ?? open.OfType<ConnectToLiveOffice365>().FirstOrDefault(f => !f.InvokeRequired);
                     if (dialog == null || busy || next == steps.Length)
                     {
                         return;
