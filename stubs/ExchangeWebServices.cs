@@ -3,7 +3,7 @@
 // "exchange" in the current directory); the server for ExchangeService.Url is <root>/<Url.Host>; a mailbox is
 // <root>/<host>/<user name>/, whose file "password" holds its password. The mailbox folder is MsgFolderRoot, its sub-folder
 // Inbox is Inbox; folders are sub-folders with their FolderClass kept beside them in <name>.folderclass; an item is saved
-// as one XML file in its folder. Only the members that MiroVik calls are here.
+// as one XML file in its folder. Only the members that MiroVik calls are here, and RequestedServerVersion, which the tests read.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -129,7 +129,10 @@ namespace Microsoft.Exchange.WebServices.Data
 
         public ExchangeService(ExchangeVersion requestedServerVersion)
         {
+            RequestedServerVersion = requestedServerVersion;
         }
+
+        public ExchangeVersion RequestedServerVersion { get; }
 
         public WebCredentials Credentials { get; set; }
         public bool UseDefaultCredentials { get; set; }

@@ -15,7 +15,7 @@ namespace MiroVik
         private string _ExchangeVersion;
         private string _ServerAddress;
         private bool _Connected;
-        private bool _ConnectFinished;
+        private volatile bool _ConnectFinished;
         public ExchangeService exservices;
         private IContainer components;
         private Label labelcompName;
@@ -87,6 +87,7 @@ namespace MiroVik
             _Connected = false;
             _ConnectFinished = false;
             _ErrorMessage = "";
+            button1.Enabled = false;
             Thread connectThread = new Thread(new ThreadStart(ConnectWorker));
             connectThread.Start();
             while (_ConnectFinished == false)
@@ -94,6 +95,7 @@ namespace MiroVik
                 Application.DoEvents();
                 Thread.Sleep(100);
             }
+            button1.Enabled = true;
         }
         private bool TryConnect(string userName, string password, string serverAddress)
         {
@@ -160,27 +162,27 @@ namespace MiroVik
 
             if (versionName == "Exchange2013_SP1")
             {
-                result = ExchangeVersion.Exchange2007_SP1;
+                result = ExchangeVersion.Exchange2013_SP1;
             }
             else if (versionName == "Exchange2013")
             {
-                result = ExchangeVersion.Exchange2010;
+                result = ExchangeVersion.Exchange2013;
             }
             else if (versionName == "Exchange2010_SP2")
             {
-                result = ExchangeVersion.Exchange2010_SP1;
+                result = ExchangeVersion.Exchange2010_SP2;
             }
             else if (versionName == "Exchange2010_SP1")
             {
-                result = ExchangeVersion.Exchange2010_SP2;
+                result = ExchangeVersion.Exchange2010_SP1;
             }
             else if (versionName == "Exchange2010")
             {
-                result = ExchangeVersion.Exchange2013;
+                result = ExchangeVersion.Exchange2010;
             }
             else if (versionName == "Exchange2007_SP1")
             {
-                result = ExchangeVersion.Exchange2013_SP1;
+                result = ExchangeVersion.Exchange2007_SP1;
             }
             else
             {
@@ -487,6 +489,7 @@ namespace MiroVik
             // 
             txtPassword.Location = new System.Drawing.Point(149, 106);
             txtPassword.Name = "txtPassword";
+            txtPassword.PasswordChar = '*';
             txtPassword.Size = new System.Drawing.Size(254, 20);
             txtPassword.TabIndex = 20;
             // 

@@ -129,6 +129,7 @@ namespace MiroVik
                 }
                 catch (Exception exception)
                 {
+                    MessageBox.Show(exception.Message);
                 }
                 emailMessageItem = null;
             }
@@ -797,7 +798,7 @@ namespace MiroVik
                     if (et[i].Subject != null)
                     {
                         hdr.Append("<div class=\"EmailHdrDiv\"><span>SUBJECT : </span>");
-                        hdr.Append(et[i].Subject);
+                        hdr.Append(HTMLSpecialChars(et[i].Subject));
                         hdr.Append("</div>");
                     }
                 }
@@ -1280,8 +1281,8 @@ namespace MiroVik
 
             try
             {
-                aMapiContact.NameInfo.DisplayName = contact.DisplayName;
                 aMapiContact.NameInfo = new Aspose.Email.Mapi.MapiContactNamePropertySet(contact.FirstName, contact.MiddleName, contact.LastName);
+                aMapiContact.NameInfo.DisplayName = contact.DisplayName;
 
                 aMapiContact.ProfessionalInfo = new Aspose.Email.Mapi.MapiContactProfessionalPropertySet(contact.CompanyName, contact.Title);
 
@@ -1330,7 +1331,7 @@ namespace MiroVik
                 aMapiContact.Telephones.AssistantTelephoneNumber = contact.AssistantTelephoneNumber;
                 aMapiContact.Telephones.Business2TelephoneNumber = contact.Business2TelephoneNumber;
                 aMapiContact.Telephones.BusinessTelephoneNumber = contact.BusinessTelephoneNumber;
-                aMapiContact.Telephones.CallbackTelephoneNumber = contact.AssistantTelephoneNumber;
+                aMapiContact.Telephones.CallbackTelephoneNumber = contact.CallbackTelephoneNumber;
                 aMapiContact.ElectronicAddresses.HomeFax.FaxNumber = contact.HomeFax_FaxNumber;
                 aMapiContact.ElectronicAddresses.BusinessFax.FaxNumber = contact.BusinessFax_FaxNumber;
                 aMapiContact.Telephones.CarTelephoneNumber = contact.CarTelephoneNumber;
@@ -1930,302 +1931,302 @@ namespace MiroVik
                     }
                     stringbuilder.Append(string.Format("<div class=\"ContactObjectDiv\">FullName: {0}</div>",
                                 contact.FirstName + " " + contact.MiddleName + " " + contact.LastName));
-                    if (!string.IsNullOrEmpty(contact.DisplayName))
+                    if (!string.IsNullOrEmpty(contact.CompanyName))
                     {
                         stringbuilder.Append(string.Format("<div class=\"ContactObjectDiv\">CompanyName: {0}</div>",
                                    contact.CompanyName));
                     }
-                    if (!string.IsNullOrEmpty(contact.DisplayName))
+                    if (!string.IsNullOrEmpty(contact.Title))
                     {
                         stringbuilder.Append(string.Format("<div class=\"ContactObjectDiv\">JobTitle: {0}</div>",
                                     contact.Title));
                     }
-                    if (!string.IsNullOrEmpty(contact.DisplayName))
+                    if (!string.IsNullOrEmpty(contact.PersonalHomePage))
                     {
                         stringbuilder.Append(string.Format("<div class=\"ContactObjectDiv\">Website: {0}</div>",
                                     contact.PersonalHomePage));
                     }
-                    if (!string.IsNullOrEmpty(contact.DisplayName))
+                    if (!string.IsNullOrEmpty(contact.BusinessHomePage))
                     {
                         stringbuilder.Append(string.Format("<div class=\"ContactObjectDiv\">BusinessHomePage: {0}</div>",
                                     contact.BusinessHomePage));
                     }
-                    if (!string.IsNullOrEmpty(contact.DisplayName))
+                    if (!string.IsNullOrEmpty(contact.SpouseName))
                     {
                         stringbuilder.Append(string.Format("<div class=\"ContactObjectDiv\">SpouseName: {0}</div>",
                                     contact.SpouseName));
                     }
-                    if (!string.IsNullOrEmpty(contact.DisplayName))
+                    if (!string.IsNullOrEmpty(contact.HomeAddress_Address))
                     {
                         stringbuilder.Append(string.Format("<div class=\"ContactObjectDiv\">HomeAddress_Address: {0}</div>",
                                     contact.HomeAddress_Address));
                     }
-                    if (!string.IsNullOrEmpty(contact.DisplayName))
+                    if (!string.IsNullOrEmpty(contact.HomeAddress_City))
                     {
                         stringbuilder.Append(string.Format("<div class=\"ContactObjectDiv\">HomeAddress_City: {0}</div>",
                                     contact.HomeAddress_City));
                     }
-                    if (!string.IsNullOrEmpty(contact.DisplayName))
+                    if (!string.IsNullOrEmpty(contact.HomeAddress_Country))
                     {
                         stringbuilder.Append(string.Format("<div class=\"ContactObjectDiv\">HomeAddress_Country: {0}</div>",
                                     contact.HomeAddress_Country));
                     }
-                    if (!string.IsNullOrEmpty(contact.DisplayName))
+                    if (!string.IsNullOrEmpty(contact.HomeAddress_CountryCode))
                     {
                         stringbuilder.Append(string.Format("<div class=\"ContactObjectDiv\">HomeAddress_CountryCode: {0}</div>",
                                     contact.HomeAddress_CountryCode));
                     }
-                    if (!string.IsNullOrEmpty(contact.DisplayName))
+                    if (!string.IsNullOrEmpty(contact.HomeAddress_PostalCode))
                     {
                         stringbuilder.Append(string.Format("<div class=\"ContactObjectDiv\">HomeAddress_PostalCode: {0}</div>",
                                     contact.HomeAddress_PostalCode));
                     }
-                    if (!string.IsNullOrEmpty(contact.DisplayName))
+                    if (!string.IsNullOrEmpty(contact.HomeAddress_PostOfficeBox))
                     {
                         stringbuilder.Append(string.Format("<div class=\"ContactObjectDiv\">HomeAddress_PostOfficeBox: {0}</div>",
                                     contact.HomeAddress_PostOfficeBox));
                     }
-                    if (!string.IsNullOrEmpty(contact.DisplayName))
+                    if (!string.IsNullOrEmpty(contact.HomeAddress_StateOrProvince))
                     {
                         stringbuilder.Append(string.Format("<div class=\"ContactObjectDiv\">HomeAddress_StateOrProvince: {0}</div>",
                                     contact.HomeAddress_StateOrProvince));
                     }
-                    if (!string.IsNullOrEmpty(contact.DisplayName))
+                    if (!string.IsNullOrEmpty(contact.HomeAddress_Street))
                     {
                         stringbuilder.Append(string.Format("<div class=\"ContactObjectDiv\">HomeAddress_Street: {0}</div>",
                                     contact.HomeAddress_Street));
                     }
-                    if (!string.IsNullOrEmpty(contact.DisplayName))
+                    if (!string.IsNullOrEmpty(contact.WorkAddress_Address))
                     {
                         stringbuilder.Append(string.Format("<div class=\"ContactObjectDiv\">WorkAddress_Address: {0}</div>",
                                     contact.WorkAddress_Address));
                     }
-                    if (!string.IsNullOrEmpty(contact.DisplayName))
+                    if (!string.IsNullOrEmpty(contact.WorkAddress_City))
                     {
                         stringbuilder.Append(string.Format("<div class=\"ContactObjectDiv\">WorkAddress_City: {0}</div>",
                                     contact.WorkAddress_City));
                     }
-                    if (!string.IsNullOrEmpty(contact.DisplayName))
+                    if (!string.IsNullOrEmpty(contact.WorkAddress_Country))
                     {
                         stringbuilder.Append(string.Format("<div class=\"ContactObjectDiv\">WorkAddress_Country: {0}</div>",
                                     contact.WorkAddress_Country));
                     }
-                    if (!string.IsNullOrEmpty(contact.DisplayName))
+                    if (!string.IsNullOrEmpty(contact.WorkAddress_CountryCode))
                     {
                         stringbuilder.Append(string.Format("<div class=\"ContactObjectDiv\">WorkAddress_CountryCode: {0}</div>",
                                     contact.WorkAddress_CountryCode));
                     }
-                    if (!string.IsNullOrEmpty(contact.DisplayName))
+                    if (!string.IsNullOrEmpty(contact.WorkAddress_PostalCode))
                     {
                         stringbuilder.Append(string.Format("<div class=\"ContactObjectDiv\">WorkAddress_PostalCode: {0}</div>",
                                     contact.WorkAddress_PostalCode));
                     }
-                    if (!string.IsNullOrEmpty(contact.DisplayName))
+                    if (!string.IsNullOrEmpty(contact.WorkAddress_PostOfficeBox))
                     {
                         stringbuilder.Append(string.Format("<div class=\"ContactObjectDiv\">WorkAddress_PostOfficeBox: {0}</div>",
                                     contact.WorkAddress_PostOfficeBox));
                     }
-                    if (!string.IsNullOrEmpty(contact.DisplayName))
+                    if (!string.IsNullOrEmpty(contact.WorkAddress_StateOrProvince))
                     {
                         stringbuilder.Append(string.Format("<div class=\"ContactObjectDiv\">WorkAddress_StateOrProvince: {0}</div>",
                                     contact.WorkAddress_StateOrProvince));
                     }
-                    if (!string.IsNullOrEmpty(contact.DisplayName))
+                    if (!string.IsNullOrEmpty(contact.WorkAddress_Street))
                     {
                         stringbuilder.Append(string.Format("<div class=\"ContactObjectDiv\">WorkAddress_Street: {0}</div>",
                                    contact.WorkAddress_Street));
                     }
-                    if (!string.IsNullOrEmpty(contact.DisplayName))
+                    if (!string.IsNullOrEmpty(contact.OtherAddress_Address))
                     {
                         stringbuilder.Append(string.Format("<div class=\"ContactObjectDiv\">OtherAddress_Address: {0}</div>",
                                     contact.OtherAddress_Address));
                     }
-                    if (!string.IsNullOrEmpty(contact.DisplayName))
+                    if (!string.IsNullOrEmpty(contact.OtherAddress_City))
                     {
                         stringbuilder.Append(string.Format("<div class=\"ContactObjectDiv\">OtherAddress_City: {0}</div>",
                                     contact.OtherAddress_City));
                     }
-                    if (!string.IsNullOrEmpty(contact.DisplayName))
+                    if (!string.IsNullOrEmpty(contact.OtherAddress_Country))
                     {
                         stringbuilder.Append(string.Format("<div class=\"ContactObjectDiv\">OtherAddress_Country: {0}</div>",
                                     contact.OtherAddress_Country));
                     }
-                    if (!string.IsNullOrEmpty(contact.DisplayName))
+                    if (!string.IsNullOrEmpty(contact.OtherAddress_CountryCode))
                     {
                         stringbuilder.Append(string.Format("<div class=\"ContactObjectDiv\">OtherAddress_CountryCode: {0}</div>",
                                     contact.OtherAddress_CountryCode));
                     }
-                    if (!string.IsNullOrEmpty(contact.DisplayName))
+                    if (!string.IsNullOrEmpty(contact.OtherAddress_PostalCode))
                     {
                         stringbuilder.Append(string.Format("<div class=\"ContactObjectDiv\">OtherAddress_PostalCode: {0}</div>",
                                     contact.OtherAddress_PostalCode));
                     }
-                    if (!string.IsNullOrEmpty(contact.DisplayName))
+                    if (!string.IsNullOrEmpty(contact.OtherAddress_PostOfficeBox))
                     {
                         stringbuilder.Append(string.Format("<div class=\"ContactObjectDiv\">OtherAddress_PostOfficeBox: {0}</div>",
                                     contact.OtherAddress_PostOfficeBox));
                     }
-                    if (!string.IsNullOrEmpty(contact.DisplayName))
+                    if (!string.IsNullOrEmpty(contact.OtherAddress_StateOrProvince))
                     {
                         stringbuilder.Append(string.Format("<div class=\"ContactObjectDiv\">OtherAddress_StateOrProvince: {0}</div>",
                                     contact.OtherAddress_StateOrProvince));
                     }
-                    if (!string.IsNullOrEmpty(contact.DisplayName))
+                    if (!string.IsNullOrEmpty(contact.OtherAddress_Street))
                     {
                         stringbuilder.Append(string.Format("<div class=\"ContactObjectDiv\">OtherAddress_Street: {0}</div>",
                                     contact.OtherAddress_Street));
                     }
-                    if (!string.IsNullOrEmpty(contact.DisplayName))
+                    if (!string.IsNullOrEmpty(contact.Email1_DisplayName))
                     {
                         stringbuilder.Append(string.Format("<div class=\"ContactObjectDiv\">Email1_DisplayName: {0}</div>",
                                     contact.Email1_DisplayName));
                     }
-                    if (!string.IsNullOrEmpty(contact.DisplayName))
+                    if (!string.IsNullOrEmpty(contact.Email1_EmailAddress))
                     {
                         stringbuilder.Append(string.Format("<div class=\"ContactObjectDiv\">Email1_EmailAddress: {0}</div>",
                                     contact.Email1_EmailAddress));
                     }
-                    if (!string.IsNullOrEmpty(contact.DisplayName))
+                    if (!string.IsNullOrEmpty(contact.Email2_DisplayName))
                     {
                         stringbuilder.Append(string.Format("<div class=\"ContactObjectDiv\">Email2_DisplayName: {0}</div>",
                                     contact.Email2_DisplayName));
                     }
-                    if (!string.IsNullOrEmpty(contact.DisplayName))
+                    if (!string.IsNullOrEmpty(contact.Email2_EmailAddress))
                     {
                         stringbuilder.Append(string.Format("<div class=\"ContactObjectDiv\">Email2_EmailAddress: {0}</div>",
                                     contact.Email2_EmailAddress));
                     }
-                    if (!string.IsNullOrEmpty(contact.DisplayName))
+                    if (!string.IsNullOrEmpty(contact.Email3_DisplayName))
                     {
                         stringbuilder.Append(string.Format("<div class=\"ContactObjectDiv\">Email3_DisplayName: {0}</div>",
                                     contact.Email3_DisplayName));
                     }
-                    if (!string.IsNullOrEmpty(contact.DisplayName))
+                    if (!string.IsNullOrEmpty(contact.Email3_EmailAddress))
                     {
                         stringbuilder.Append(string.Format("<div class=\"ContactObjectDiv\">Email3_EmailAddress: {0}</div>",
                                     contact.Email3_EmailAddress));
                     }
-                    if (!string.IsNullOrEmpty(contact.DisplayName))
+                    if (!string.IsNullOrEmpty(contact.AssistantTelephoneNumber))
                     {
                         stringbuilder.Append(string.Format("<div class=\"ContactObjectDiv\">AssistantTelephoneNumber: {0}</div>",
                                     contact.AssistantTelephoneNumber));
                     }
-                    if (!string.IsNullOrEmpty(contact.DisplayName))
+                    if (!string.IsNullOrEmpty(contact.Business2TelephoneNumber))
                     {
                         stringbuilder.Append(string.Format("<div class=\"ContactObjectDiv\">Business2TelephoneNumber: {0}</div>",
                                     contact.Business2TelephoneNumber));
                     }
-                    if (!string.IsNullOrEmpty(contact.DisplayName))
+                    if (!string.IsNullOrEmpty(contact.BusinessTelephoneNumber))
                     {
                         stringbuilder.Append(string.Format("<div class=\"ContactObjectDiv\">BusinessTelephoneNumber: {0}</div>",
                                     contact.BusinessTelephoneNumber));
                     }
-                    if (!string.IsNullOrEmpty(contact.DisplayName))
+                    if (!string.IsNullOrEmpty(contact.CallbackTelephoneNumber))
                     {
-                        stringbuilder.Append(string.Format("<div class=\"ContactObjectDiv\">AssistantTelephoneNumber: {0}</div>",
-                                    contact.AssistantTelephoneNumber));
+                        stringbuilder.Append(string.Format("<div class=\"ContactObjectDiv\">CallbackTelephoneNumber: {0}</div>",
+                                    contact.CallbackTelephoneNumber));
                     }
-                    if (!string.IsNullOrEmpty(contact.DisplayName))
+                    if (!string.IsNullOrEmpty(contact.HomeFax_FaxNumber))
                     {
                         stringbuilder.Append(string.Format("<div class=\"ContactObjectDiv\">HomeFax_FaxNumber: {0}</div>",
                                     contact.HomeFax_FaxNumber));
                     }
-                    if (!string.IsNullOrEmpty(contact.DisplayName))
+                    if (!string.IsNullOrEmpty(contact.BusinessFax_FaxNumber))
                     {
                         stringbuilder.Append(string.Format("<div class=\"ContactObjectDiv\">BusinessFax_FaxNumber: {0}</div>",
                                     contact.BusinessFax_FaxNumber));
                     }
-                    if (!string.IsNullOrEmpty(contact.DisplayName))
+                    if (!string.IsNullOrEmpty(contact.CarTelephoneNumber))
                     {
                         stringbuilder.Append(string.Format("<div class=\"ContactObjectDiv\">CarTelephoneNumber: {0}</div>",
                                     contact.CarTelephoneNumber));
                     }
-                    if (!string.IsNullOrEmpty(contact.DisplayName))
+                    if (!string.IsNullOrEmpty(contact.CompanyMainTelephoneNumber))
                     {
                         stringbuilder.Append(string.Format("<div class=\"ContactObjectDiv\">CompanyMainTelephoneNumber: {0}</div>",
                                     contact.CompanyMainTelephoneNumber));
                     }
-                    if (!string.IsNullOrEmpty(contact.DisplayName))
+                    if (!string.IsNullOrEmpty(contact.Home2TelephoneNumber))
                     {
                         stringbuilder.Append(string.Format("<div class=\"ContactObjectDiv\">Home2TelephoneNumber: {0}</div>",
                                     contact.Home2TelephoneNumber));
                     }
-                    if (!string.IsNullOrEmpty(contact.DisplayName))
+                    if (!string.IsNullOrEmpty(contact.HomeTelephoneNumber))
                     {
                         stringbuilder.Append(string.Format("<div class=\"ContactObjectDiv\">HomeTelephoneNumber: {0}</div>",
                                     contact.HomeTelephoneNumber));
                     }
-                    if (!string.IsNullOrEmpty(contact.DisplayName))
+                    if (!string.IsNullOrEmpty(contact.IsdnNumber))
                     {
                         stringbuilder.Append(string.Format("<div class=\"ContactObjectDiv\">IsdnNumber: {0}</div>",
                                     contact.IsdnNumber));
                     }
-                    if (!string.IsNullOrEmpty(contact.DisplayName))
+                    if (!string.IsNullOrEmpty(contact.MobileTelephoneNumber))
                     {
                         stringbuilder.Append(string.Format("<div class=\"ContactObjectDiv\">MobileTelephoneNumber: {0}</div>",
                                     contact.MobileTelephoneNumber));
                     }
-                    if (!string.IsNullOrEmpty(contact.DisplayName))
+                    if (!string.IsNullOrEmpty(contact.OtherTelephoneNumber))
                     {
                         stringbuilder.Append(string.Format("<div class=\"ContactObjectDiv\">OtherTelephoneNumber: {0}</div>",
                                     contact.OtherTelephoneNumber));
                     }
-                    if (!string.IsNullOrEmpty(contact.DisplayName))
+                    if (!string.IsNullOrEmpty(contact.PagerTelephoneNumber))
                     {
                         stringbuilder.Append(string.Format("<div class=\"ContactObjectDiv\">PagerTelephoneNumber: {0}</div>",
                                     contact.PagerTelephoneNumber));
                     }
-                    if (!string.IsNullOrEmpty(contact.DisplayName))
+                    if (!string.IsNullOrEmpty(contact.PrimaryTelephoneNumber))
                     {
                         stringbuilder.Append(string.Format("<div class=\"ContactObjectDiv\">PrimaryTelephoneNumber: {0}</div>",
                                     contact.PrimaryTelephoneNumber));
                     }
-                    if (!string.IsNullOrEmpty(contact.DisplayName))
+                    if (!string.IsNullOrEmpty(contact.RadioTelephoneNumber))
                     {
                         stringbuilder.Append(string.Format("<div class=\"ContactObjectDiv\">RadioTelephoneNumber: {0}</div>",
                                     contact.RadioTelephoneNumber));
                     }
-                    if (!string.IsNullOrEmpty(contact.DisplayName))
+                    if (!string.IsNullOrEmpty(contact.TelexNumber))
                     {
                         stringbuilder.Append(string.Format("<div class=\"ContactObjectDiv\">TelexNumber: {0}</div>",
                                     contact.TelexNumber));
                     }
-                    if (!string.IsNullOrEmpty(contact.DisplayName))
+                    if (!string.IsNullOrEmpty(contact.TtyTddPhoneNumber))
                     {
                         stringbuilder.Append(string.Format("<div class=\"ContactObjectDiv\">TtyTddPhoneNumber: {0}</div>",
                                     contact.TtyTddPhoneNumber));
                     }
-                    if (!string.IsNullOrEmpty(contact.DisplayName))
+                    if (!string.IsNullOrEmpty(contact.Initials))
                     {
                         stringbuilder.Append(string.Format("<div class=\"ContactObjectDiv\">Initials: {0}</div>",
                                     contact.Initials));
                     }
-                    if (!string.IsNullOrEmpty(contact.DisplayName))
+                    if (!string.IsNullOrEmpty(contact.Nickname))
                     {
                         stringbuilder.Append(string.Format("<div class=\"ContactObjectDiv\">Nickname: {0}</div>",
                                     contact.Nickname));
                     }
-                    if (!string.IsNullOrEmpty(contact.DisplayName))
+                    if (!string.IsNullOrEmpty(contact.OfficeLocation))
                     {
                         stringbuilder.Append(string.Format("<div class=\"ContactObjectDiv\">OfficeLocation: {0}</div>",
                                     contact.OfficeLocation));
                     }
-                    if (!string.IsNullOrEmpty(contact.DisplayName))
+                    if (!string.IsNullOrEmpty(contact.DepartmentName))
                     {
                         stringbuilder.Append(string.Format("<div class=\"ContactObjectDiv\">DepartmentName: {0}</div>",
                                     contact.DepartmentName));
                     }
-                    if (!string.IsNullOrEmpty(contact.DisplayName))
+                    if (!string.IsNullOrEmpty(contact.Profession))
                     {
                         stringbuilder.Append(string.Format("<div class=\"ContactObjectDiv\">Profession: {0}</div>",
                                     contact.Profession));
                     }
-                    if (!string.IsNullOrEmpty(contact.DisplayName))
+                    if (!string.IsNullOrEmpty(contact.Birthday))
                     {
                         stringbuilder.Append(string.Format("<div class=\"ContactObjectDiv\">Birthday: {0}</div>",
                                     contact.Birthday));
                     }
-                    if (!string.IsNullOrEmpty(contact.DisplayName))
+                    if (!string.IsNullOrEmpty(contact.WeddingAnniversary))
                     {
                         stringbuilder.Append(string.Format("<div class=\"ContactObjectDiv\">WeddingAnniversary: {0}</div>",
                                     contact.WeddingAnniversary));
@@ -2262,8 +2263,8 @@ namespace MiroVik
 
                 try
                 {
-                    message.NameInfo.DisplayName = contact.DisplayName;
                     message.NameInfo = new Aspose.Email.Mapi.MapiContactNamePropertySet(contact.FirstName, contact.MiddleName, contact.LastName);
+                    message.NameInfo.DisplayName = contact.DisplayName;
 
                     message.ProfessionalInfo = new Aspose.Email.Mapi.MapiContactProfessionalPropertySet(contact.CompanyName, contact.Title);
 
@@ -2312,7 +2313,7 @@ namespace MiroVik
                     message.Telephones.AssistantTelephoneNumber = contact.AssistantTelephoneNumber;
                     message.Telephones.Business2TelephoneNumber = contact.Business2TelephoneNumber;
                     message.Telephones.BusinessTelephoneNumber = contact.BusinessTelephoneNumber;
-                    message.Telephones.CallbackTelephoneNumber = contact.AssistantTelephoneNumber;
+                    message.Telephones.CallbackTelephoneNumber = contact.CallbackTelephoneNumber;
                     message.ElectronicAddresses.HomeFax.FaxNumber = contact.HomeFax_FaxNumber;
                     message.ElectronicAddresses.BusinessFax.FaxNumber = contact.BusinessFax_FaxNumber;
                     message.Telephones.CarTelephoneNumber = contact.CarTelephoneNumber;
@@ -3419,6 +3420,7 @@ namespace MiroVik
                 }
                 catch (Exception exx)
                 {
+                    MessageBox.Show(exx.Message);
                 }
             }
             catch (Exception exx)
@@ -3463,6 +3465,7 @@ namespace MiroVik
                 }
                 catch (Exception exx)
                 {
+                    MessageBox.Show(exx.Message);
                 }
             }
             catch (Exception exx)
@@ -3489,6 +3492,7 @@ namespace MiroVik
                 }
                 catch (Exception exx)
                 {
+                    MessageBox.Show(exx.Message);
                 }
             }
             catch (Exception exx)
@@ -3532,6 +3536,7 @@ namespace MiroVik
                 }
                 catch (Exception exx)
                 {
+                    MessageBox.Show(exx.Message);
                 }
             }
             catch (Exception exx)
@@ -3577,7 +3582,7 @@ namespace MiroVik
                 }
                 catch (Exception exx)
                 {
-
+                    MessageBox.Show(exx.Message);
                 }
             }
             catch (Exception exx)

@@ -55,6 +55,7 @@ namespace MiroVik
         public string AssistantTelephoneNumber { get; set; }
         public string Business2TelephoneNumber { get; set; }
         public string BusinessTelephoneNumber { get; set; }
+        public string CallbackTelephoneNumber { get; set; }
         public string CarTelephoneNumber { get; set; }
         public string CompanyMainTelephoneNumber { get; set; }
         public string Home2TelephoneNumber { get; set; }

@@ -16,7 +16,7 @@ namespace MiroVik.Tests
                 System.IO.Directory.CreateDirectory(System.IO.Path.Combine(server.Mailbox("outlook.office365.com", "jane@contoso.com", "secret"), "Inbox"));
                 var store = new MailsStore();
                 string title = null, shown = null;
-                bool addressVisible = true;
+                bool addressVisible = true, passwordMasked = false;
                 var messages = new List<string>();
 
                 bool connected = Run(() => store.ConnectToLiveOffice365Account("Gmail API", "Sales"), messages,
@@ -25,6 +25,7 @@ namespace MiroVik.Tests
                         title = dialog.Text;
                         shown = dialog.Controls["labelcompName"].Text;
                         addressVisible = dialog.Controls["txtIPAddress"].Visible || dialog.Controls["cmbExchangeServer"].Visible;
+                        passwordMasked = ((System.Windows.Forms.TextBox)dialog.Controls["txtPassword"]).PasswordChar != '\0';
                     },
                     Fill("jane@contoso.com", "secret"), SignIn);
 
@@ -33,6 +34,7 @@ namespace MiroVik.Tests
                 Assert.Equal("Microsoft Office365 Cloud - Exchange Server sign in", title);
                 Assert.Equal("Sales", shown);
                 Assert.False(addressVisible);
+                Assert.True(passwordMasked);
                 Assert.Equal("Inbox", store.exservices.FindFolders(WellKnownFolderName.MsgFolderRoot, new FolderView(10)).Single().DisplayName);
             }
         }
@@ -94,6 +96,7 @@ namespace MiroVik.Tests
                 Assert.Equal("Please select version of Exchange Server", messages[1]);
                 Assert.Contains(messages.Skip(2), m => m.Contains("The remote name could not be resolved: '127.0.0.2'"));
                 Assert.Equal("https://127.0.0.1/EWS/Exchange.asmx", store.exservices.Url.ToString());
+                Assert.Equal(ExchangeVersion.Exchange2013, store.exservices.RequestedServerVersion);
                 Assert.Empty(store.exservices.FindFolders(WellKnownFolderName.MsgFolderRoot, new FolderView(10)));
             }
         }
