@@ -32,7 +32,7 @@ namespace MiroVik
         private Button button1;
         private Button SignInAccountbutton;
         private Product _pd = null;
-        private bool _CancelProcess = false;
+        private bool _CancelProcess = true;
         private string _SERVER;
         private string _MailBoxName;
         private officeExchangeAccount _ExchangeServiceConnection;

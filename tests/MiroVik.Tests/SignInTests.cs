@@ -64,6 +64,7 @@ namespace MiroVik.Tests
                 Assert.Equal("Please enter valid email address", messages[2]);
                 Assert.Contains(messages.Skip(3), m => m.Contains("(401) Unauthorized"));
                 Assert.Null(store.exservices.Url);
+                Assert.False(Run(() => store.ConnectToLiveOffice365Account("Gmail API", "Sales"), messages, dialog => dialog.Close()));
             }
         }
 
