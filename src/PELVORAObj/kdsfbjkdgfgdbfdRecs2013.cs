@@ -113,6 +113,7 @@ namespace MiroVik
             RichTextBox rtb = new RichTextBox();
             rtb.Rtf = Rtfcontent;
             PlainContent = rtb.Text;
+            rtb.Dispose();
             return PlainContent;
         }
         #endregion
@@ -240,7 +241,7 @@ namespace MiroVik
                                 candidate = prefix + secondPart + firstVariant + CWXPNxHTHutq9WfIFy.AbNvl6NGRxuR5fIoJ9.HUM54uAlwl(3372);
                             }
 
-                            head = storedValue.Substring(0, candidate.Length);
+                            head = storedValue.Length >= candidate.Length ? storedValue.Substring(0, candidate.Length) : storedValue;
                             if (head.ToLower() == candidate.ToLower())
                             {
                                 dashIndex = storedValue.LastIndexOf(CWXPNxHTHutq9WfIFy.AbNvl6NGRxuR5fIoJ9.HUM54uAlwl(3372));
@@ -621,7 +622,7 @@ namespace MiroVik
                         entry.LEVEL = separrated[1];
                         entry.ID = (mboxid + separrated[2]);
                         entry.REFID = (mboxid + separrated[3]);
-                        entry.PID = (mboxid + separrated[4]);
+                        entry.PID = (mboxid + separrated[COlt97vWYT == 2013 ? 3 : 4]);
                         entry.FOLDER_NAME = mappedName;
                         entry.CLSTYPE = (separrated[6]);
                         if (ewJtGHPNnO)
@@ -714,6 +715,7 @@ namespace MiroVik
                         try
                         {
                             string[] arrStr = new string[6];
+                            displayNm = shortNm = messageCls = "";
                             IEnumerable<string> columnValues = selectColumns.Select(column => { return column(session, table); });
                             string rowText = string.Empty;
                             try

@@ -115,6 +115,7 @@ namespace MiroVik
 				catch
 				{
 				}
+				process.Dispose();
 				int result2 = 0;
 				if (text.Length > 0)
 				{

@@ -83,7 +83,7 @@ namespace MiroVik
                                                 int iFirst = name.IndexOf(":");
                                                 if (iFirst > 0)
                                                 {
-                                                    name1 = name.Substring(0, iFirst + 1);
+                                                    name1 = name.Substring(0, iFirst);
                                                 }
 
                                                 if (!string.IsNullOrEmpty(name1) && name1.ToLower() == "system" && !isSys)

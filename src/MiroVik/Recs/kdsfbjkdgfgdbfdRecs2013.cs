@@ -639,7 +639,7 @@ namespace MiroVik
         {
             try
             {
-		if(fields.Length < 7)
+		if(fields.Length < 13)
 		{
 		    return "";
 		}

@@ -35,7 +35,7 @@ namespace MiroVik
                         idx = sServ.IndexOf(sX, startIndex);
                         if (idx == -1)
                         {
-                            return ArrayList;
+                            break;
                         }
                         continue;
                     }
