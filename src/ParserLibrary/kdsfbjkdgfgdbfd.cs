@@ -71,7 +71,7 @@ namespace MiroVik
                                 blockIndex++;
                                 if (!string.IsNullOrEmpty(block))
                                 {
-                                    if (block.ToLower().Contains("from:"))
+                                    if (block.ToLower().Contains("from:") && !block.ToLower().StartsWith("x-resent-from:"))
                                     {
                                         string fromPrefix = block.Substring(0, 5);
                                         if (fromPrefix.ToLower() == "from:" && string.IsNullOrEmpty(from))
@@ -125,7 +125,7 @@ namespace MiroVik
                                     }
                                     else if (block.ToLower().Contains("x-resent-from:"))
                                     {
-                                        string resentPrefix = block.Substring(0, 12);
+                                        string resentPrefix = block.Substring(0, 14);
                                         if (resentPrefix.ToLower() == "x-resent-from:" && string.IsNullOrEmpty(from))
                                         {
                                             resentFrom = block.Replace("X-Resent-From:", "").Trim();
@@ -134,7 +134,7 @@ namespace MiroVik
                                     }
                                     else if (block.ToLower().Contains("sent:"))
                                     {
-                                        string sentPrefix = block.Substring(0, 3);
+                                        string sentPrefix = block.Substring(0, 5);
                                         if (sentPrefix.ToLower() == "sent:" && string.IsNullOrEmpty(sent))
                                         {
                                             sent = block.Replace("Sent:", "").Trim();
@@ -177,7 +177,7 @@ namespace MiroVik
                                     }
                                     else if (block.ToLower().Contains("date:"))
                                     {
-                                        string datePrefix = block.Substring(0, 3);
+                                        string datePrefix = block.Substring(0, 5);
                                         if (datePrefix.ToLower() == "date:" && string.IsNullOrEmpty(date))
                                         {
                                             date = block.Replace("Date:", "").Trim();
@@ -193,7 +193,7 @@ namespace MiroVik
                                             if (blocks.Length > blockIndex + 1)
                                             {
                                                 string nextSubject = blocks[blockIndex + 1];
-                                                int subjectBreakIndex = nextSubject.IndexOfAny(new char[] { '\r', '\n', '\t', ' ' }, 0, 3);
+                                                int subjectBreakIndex = nextSubject.IndexOfAny(new char[] { '\r', '\n', '\t', ' ' }, 0, Math.Min(3, nextSubject.Length));
                                                 if (subjectBreakIndex >= 0 && subjectBreakIndex <= 3)
                                                 {
                                                     nextSubject = nextSubject.Trim(new char[] { '\r', '\n', '\t', ' ' });

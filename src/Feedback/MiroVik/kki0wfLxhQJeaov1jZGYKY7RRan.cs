@@ -55,37 +55,38 @@ namespace MiroVik
                                 case Microsoft.Isam.Esent.Interop.JET_coltyp.Bit:
                                     {
                                         li.type = "JET_coltyp.Bit";
-                                        readers.Add((sesid, tableid) => { var i16 = Microsoft.Isam.Esent.Interop.Api.RetrieveColumnAsInt16(sesid, tableid, columnid.Value).Value; return (i16.ToString()); });
+                                        readers.Add((sesid, tableid) => { var bit = Microsoft.Isam.Esent.Interop.Api.RetrieveColumnAsBoolean(sesid, tableid, columnid.Value); return (bit == null ? "" : Convert.ToInt16(bit.Value).ToString()); });
                                         continue;
                                     }
                                 case Microsoft.Isam.Esent.Interop.JET_coltyp.UnsignedByte:
                                     {
                                         li.type = "JET_coltyp.UnsignedByte";
-                                        readers.Add((sesid, tableid) => { var bt = Microsoft.Isam.Esent.Interop.Api.RetrieveColumnAsByte(sesid, tableid, columnid.Value).Value; return (bt.ToString()); });
+                                        readers.Add((sesid, tableid) => { var bt = Microsoft.Isam.Esent.Interop.Api.RetrieveColumnAsByte(sesid, tableid, columnid.Value); return (bt.ToString()); });
                                         continue;
                                     }
                                 case Microsoft.Isam.Esent.Interop.JET_coltyp.Short:
                                     {
                                         li.type = "JET_coltyp.Short";
-                                        readers.Add((sesid, tableid) => { var i16 = Microsoft.Isam.Esent.Interop.Api.RetrieveColumnAsInt16(sesid, tableid, columnid.Value).Value; return (i16.ToString()); });
+                                        readers.Add((sesid, tableid) => { var i16 = Microsoft.Isam.Esent.Interop.Api.RetrieveColumnAsInt16(sesid, tableid, columnid.Value); return (i16.ToString()); });
                                         continue;
                                     }
                                 case Microsoft.Isam.Esent.Interop.JET_coltyp.Long:
                                     {
                                         li.type = "JET_coltyp.Long";
-                                        readers.Add((sesid, tableid) => { var i32 = Microsoft.Isam.Esent.Interop.Api.RetrieveColumnAsInt32(sesid, tableid, columnid.Value).Value; return (i32.ToString()); });
+                                        readers.Add((sesid, tableid) => { var i32 = Microsoft.Isam.Esent.Interop.Api.RetrieveColumnAsInt32(sesid, tableid, columnid.Value); return (i32.ToString()); });
                                         continue;
                                     }
                                 case Microsoft.Isam.Esent.Interop.JET_coltyp.Currency:
                                 case Microsoft.Isam.Esent.Interop.Vista.VistaColtyp.LongLong:
                                     {
                                         li.type = "JET_coltyp.Currency";
-                                        readers.Add((sesid, tableid) => { Int64 i16 = 0; i16 = Microsoft.Isam.Esent.Interop.Api.RetrieveColumnAsInt64(sesid, tableid, columnid.Value).Value; return (i16.ToString()); });
+                                        readers.Add((sesid, tableid) => { Int64? i16 = 0; i16 = Microsoft.Isam.Esent.Interop.Api.RetrieveColumnAsInt64(sesid, tableid, columnid.Value); return (i16.ToString()); });
                                         continue;
                                     }
                                 case Microsoft.Isam.Esent.Interop.JET_coltyp.IEEESingle:
                                     {
-                                        readers.Add((sesid, tableid) => { var i32 = Microsoft.Isam.Esent.Interop.Api.RetrieveColumnAsInt32(sesid, tableid, columnid.Value).Value; return (i32.ToString()); });
+                                        li.type = "JET_coltyp.IEEESingle";
+                                        readers.Add((sesid, tableid) => { var f32 = Microsoft.Isam.Esent.Interop.Api.RetrieveColumnAsFloat(sesid, tableid, columnid.Value); return (f32.ToString()); });
                                         continue;
                                     }
                                 case Microsoft.Isam.Esent.Interop.JET_coltyp.IEEEDouble:
@@ -109,7 +110,7 @@ namespace MiroVik
                                 case Microsoft.Isam.Esent.Interop.JET_coltyp.Text:
                                     {
                                         li.type = "JET_coltyp.Text";
-                                        Encoding encoding = ((int)cl.Cp) == 1200 ? Encoding.Unicode : Encoding.Unicode;
+                                        Encoding encoding = ((int)cl.Cp) == 1200 ? Encoding.Unicode : Encoding.GetEncoding((int)cl.Cp);
                                         if (cl.Name == AbNvl6NGRxuR5fIoJ9.HUM54uAlwl(14976))
                                         {
                                             readers.Add((sesid, tableid) => { var str = Microsoft.Isam.Esent.Interop.Api.RetrieveColumnAsString(sesid, tableid, columnid.Value); if (str == null) return (""); return (str); });
@@ -122,7 +123,7 @@ namespace MiroVik
                                 case Microsoft.Isam.Esent.Interop.JET_coltyp.LongText:
                                     {
                                         li.type = "JET_coltyp.LongText";
-                                        Encoding encodinglngtext = ((int)cl.Cp) == 1200 ? Encoding.Unicode : Encoding.Unicode;
+                                        Encoding encodinglngtext = ((int)cl.Cp) == 1200 ? Encoding.Unicode : Encoding.GetEncoding((int)cl.Cp);
                                         if (cl.Name == AbNvl6NGRxuR5fIoJ9.HUM54uAlwl(14976))
                                         {
                                             readers.Add((sesid, tableid) => { var bin_buf = Microsoft.Isam.Esent.Interop.Api.RetrieveColumnAsBytes(sesid, tableid, columnid.Value); if (bin_buf == null) return (""); return (Encoding.Unicode.GetString(bin_buf)); });
@@ -147,7 +148,7 @@ namespace MiroVik
                                         }
                                         else
                                         {
-                                            readers.Add((sesid, tableid) => { var s = Microsoft.Isam.Esent.Interop.Api.RetrieveColumnAsString(sesid, tableid, columnid.Value); return (s); });
+                                            readers.Add((sesid, tableid) => { var s = Microsoft.Isam.Esent.Interop.Api.RetrieveColumnAsGuid(sesid, tableid, columnid.Value); return (s.ToString()); });
                                         }
                                         continue;
                                     }
@@ -160,11 +161,11 @@ namespace MiroVik
                             }
                             if (cl.Name == AbNvl6NGRxuR5fIoJ9.HUM54uAlwl(13656) || cl.Name == AbNvl6NGRxuR5fIoJ9.HUM54uAlwl(15048) || cl.Name == AbNvl6NGRxuR5fIoJ9.HUM54uAlwl(14340) || cl.Name == AbNvl6NGRxuR5fIoJ9.HUM54uAlwl(15060) || cl.Name == AbNvl6NGRxuR5fIoJ9.HUM54uAlwl(15074) || cl.Name == AbNvl6NGRxuR5fIoJ9.HUM54uAlwl(15088) || cl.Name == AbNvl6NGRxuR5fIoJ9.HUM54uAlwl(15102) || cl.Name == AbNvl6NGRxuR5fIoJ9.HUM54uAlwl(15116) || cl.Name == AbNvl6NGRxuR5fIoJ9.HUM54uAlwl(15130))
                             {
-                                readers.Add((sesid, tableid) => { var dr = Microsoft.Isam.Esent.Interop.Api.RetrieveColumnAsInt32(sesid, tableid, columnid.Value); var s = GetRuleType(dr.Value); return (s); });
+                                readers.Add((sesid, tableid) => { var dr = Microsoft.Isam.Esent.Interop.Api.RetrieveColumnAsInt32(sesid, tableid, columnid.Value); var s = ""; if (dr != null) s = GetRuleType(dr.Value); return (s); });
                             }
                             else if (cl.Name == AbNvl6NGRxuR5fIoJ9.HUM54uAlwl(15144) || cl.Name == AbNvl6NGRxuR5fIoJ9.HUM54uAlwl(15172) || cl.Name == AbNvl6NGRxuR5fIoJ9.HUM54uAlwl(15194) || cl.Name == AbNvl6NGRxuR5fIoJ9.HUM54uAlwl(15220))
                             {
-                                readers.Add((sesid, tableid) => { var dr = Microsoft.Isam.Esent.Interop.Api.RetrieveColumnAsInt32(sesid, tableid, columnid.Value); var s = GetPRVALC(dr.Value); return (s); });
+                                readers.Add((sesid, tableid) => { var dr = Microsoft.Isam.Esent.Interop.Api.RetrieveColumnAsInt32(sesid, tableid, columnid.Value); var s = ""; if (dr != null) s = GetPRVALC(dr.Value); return (s); });
                             }
                             else
                             {
