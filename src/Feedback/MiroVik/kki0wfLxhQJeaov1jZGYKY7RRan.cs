@@ -80,7 +80,7 @@ namespace MiroVik
                                 case Microsoft.Isam.Esent.Interop.Vista.VistaColtyp.LongLong:
                                     {
                                         li.type = "JET_coltyp.Currency";
-                                        readers.Add((sesid, tableid) => { Int64? i16 = 0; i16 = Microsoft.Isam.Esent.Interop.Api.RetrieveColumnAsInt64(sesid, tableid, columnid.Value); return (i16.ToString()); });
+                                        readers.Add((sesid, tableid) => { var i64 = Microsoft.Isam.Esent.Interop.Api.RetrieveColumnAsInt64(sesid, tableid, columnid.Value); return (i64.ToString()); });
                                         continue;
                                     }
                                 case Microsoft.Isam.Esent.Interop.JET_coltyp.IEEESingle:
