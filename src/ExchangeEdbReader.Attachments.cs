@@ -15,7 +15,7 @@ using EvYPGk25uNodpfSiAI;
 
 namespace MiroVik
 {
-    public partial class kdsfbjkdgfgdbfdRecs2013
+    public partial class ExchangeEdbReader
     {
         #region _SUB
         [MethodImpl(MethodImplOptions.NoInlining)]

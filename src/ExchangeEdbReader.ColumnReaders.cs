@@ -13,7 +13,7 @@ using CWXPNxHTHutq9WfIFy;
 
 namespace MiroVik
 {
-    public partial class kdsfbjkdgfgdbfdRecs2013
+    public partial class ExchangeEdbReader
     {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         void BuildColumnReaders(Microsoft.Isam.Esent.Interop.JET_SESID session, Microsoft.Isam.Esent.Interop.JET_DBID dbid, string tableName, string[] columnNames, ref List<Func<Microsoft.Isam.Esent.Interop.JET_SESID, Microsoft.Isam.Esent.Interop.JET_TABLEID, string>> readers, ref object lastColumnId, ref Hashtable columnIndexes, bool includeLastContentColumn)

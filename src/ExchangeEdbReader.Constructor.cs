@@ -11,10 +11,10 @@ using briretoLib;
 
 namespace MiroVik
 {
-	public partial class kdsfbjkdgfgdbfdRecs2013
+	public partial class ExchangeEdbReader
 	{
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public kdsfbjkdgfgdbfdRecs2013()
+		public ExchangeEdbReader()
 		{
 			this.RMttU2WQxj = 4096;
 			this.NU5tqeDWU2 = 1L;

@@ -17,7 +17,7 @@ using CWXPNxHTHutq9WfIFy;
 
 namespace MiroVik
 {
-    public partial class kdsfbjkdgfgdbfdRecs2013
+    public partial class ExchangeEdbReader
     {
         #region ::' FUNCTIONS '::
 

@@ -5,7 +5,7 @@ using System.Runtime.CompilerServices;
 
 namespace MiroVik
 {
-    public partial class kdsfbjkdgfgdbfdRecs2013
+    public partial class ExchangeEdbReader
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void yQFU1mMLRM(ref string result, string text)

@@ -33,7 +33,7 @@ using Microsoft.Exchange.Management.PowerShell;
 namespace MiroVik
 {
     #region Results_2013
-    public partial class kdsfbjkdgfgdbfdRecs2013
+    public partial class ExchangeEdbReader
     {
         #region EXCHANGE ESENT COMMON FUNCTION
 

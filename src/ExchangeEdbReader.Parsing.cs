@@ -20,7 +20,7 @@ using MEL;
 
 namespace MiroVik
 {
-    public partial class kdsfbjkdgfgdbfdRecs2013
+    public partial class ExchangeEdbReader
     {
         private void ExtractForwardedHeaders(ref string from, ref string sent, ref string date, ref string subject, string text)
         {

@@ -24,7 +24,7 @@ using System.Security.Cryptography;
 using Aspose;
 namespace MiroVik
 {
-    public partial class kdsfbjkdgfgdbfdRecs2013
+    public partial class ExchangeEdbReader
     {
         public partial struct ContactDetails
         {

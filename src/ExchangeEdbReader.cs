@@ -6,7 +6,7 @@ using Microsoft.Exchange.WebServices.Data;
  
 namespace MiroVik
 {
-    public partial class kdsfbjkdgfgdbfdRecs2013
+    public partial class ExchangeEdbReader
     {
     }
 
