@@ -142,17 +142,17 @@ namespace MiroVik
             try
             {
                 List<Func<JET_SESID, JET_TABLEID, string>> Attach_BufferList = new List<Func<JET_SESID, JET_TABLEID, string>>();
-                JET_SESID Attach_Instance = rQfqE0IaTd;
+                JET_SESID Attach_Instance = SessionId;
                 object val = null;
                 Hashtable _Hashtable = new Hashtable();
 
-                SetColumnsToBufferList(Attach_Instance, j5KqMhQQdS,
-                   FolderTableName, Gs3tg3G1hJ,
+                BuildColumnReaders(Attach_Instance, DatabaseId,
+                   FolderTableName, AttachmentNameColumns,
                    ref Attach_BufferList, ref val, ref _Hashtable, false);
 
                 try
                 {
-                    SingleAttachmentInfo.FileName = GetAttachFileName(Attach_Instance, j5KqMhQQdS, FolderTableName, AttKey, Attach_BufferList, BodyData);
+                    SingleAttachmentInfo.FileName = GetAttachFileName(Attach_Instance, DatabaseId, FolderTableName, AttKey, Attach_BufferList, BodyData);
                 }
                 catch
                 {
@@ -162,21 +162,21 @@ namespace MiroVik
 
                 try
                 {
-                    SetColumnsToBufferList(Attach_Instance, j5KqMhQQdS,
-                       FolderTableName, gZrtmt4B7t,
+                    BuildColumnReaders(Attach_Instance, DatabaseId,
+                       FolderTableName, AttachmentDataColumns,
                        ref Attach_BufferList, ref val, ref _Hashtable, false);
 
-                    byte[] FileData = GetAttachBinaryInfo(Attach_Instance, j5KqMhQQdS, FolderTableName, AttKey, Attach_BufferList, ref val);
+                    byte[] FileData = GetAttachBinaryInfo(Attach_Instance, DatabaseId, FolderTableName, AttKey, Attach_BufferList, ref val);
 
                     string filename = GetLeafName(SingleAttachmentInfo.FileName);
-                    string TargetFolderPath = l8qqB3IK9b + "ATT_" + BodyData.szNo + "\\";
+                    string TargetFolderPath = AttachmentFolderPath + "ATT_" + BodyData.szNo + "\\";
                     try
                     {
                         System.IO.Directory.CreateDirectory(TargetFolderPath);
                     }
                     catch
                     {
-                        TargetFolderPath = l8qqB3IK9b;
+                        TargetFolderPath = AttachmentFolderPath;
                     }
                     TargetFolderPath = TargetFolderPath + filename;
 
@@ -237,7 +237,7 @@ namespace MiroVik
 
                         if (mainFileStream != null)
                         {
-                            Encoding FromEncoding = utuqmhVwip(CodeName);
+                            Encoding FromEncoding = GetHeaderEncoding(CodeName);
                             mainFileBinary = new BinaryWriter(mainFileStream, FromEncoding);
 
                             if (mainFileBinary != null)
@@ -378,10 +378,10 @@ namespace MiroVik
         {
             string s_BufferSeperator = "!kjihjkhfdkjfdkhd!";
 
-            JET_SESID MessageInstance = rQfqE0IaTd;
-            JET_DBID MessageDB = j5KqMhQQdS;
+            JET_SESID MessageInstance = SessionId;
+            JET_DBID MessageDB = DatabaseId;
 
-            sFftsMIFkN = 0;
+            MessageNumber = 0;
             bool IsOpenSequential = false;
 
             if (callbackList.Count > 0)
@@ -401,7 +401,7 @@ namespace MiroVik
                     {
                         i++;
 
-                        if (r5LtPlJ3dM)
+                        if (StopReading)
                         {
                             break;
                         }
@@ -449,7 +449,7 @@ namespace MiroVik
                                 string Cur_AttStat = string.Empty;
                                 if (arrBuffer[INDEX_ATTSTAT] != AbNvl6NGRxuR5fIoJ9.HUM54uAlwl(13688))
                                 {
-                                    Cur_AttStat = R1uqZYoc88(arrBuffer[INDEX_ATTACHNAME]);
+                                    Cur_AttStat = GetAttachmentStatus(arrBuffer[INDEX_ATTACHNAME]);
                                 }
                                 else
                                 {
@@ -489,17 +489,17 @@ namespace MiroVik
                                 if (_Cur_Type.ToLower().Contains(AbNvl6NGRxuR5fIoJ9.HUM54uAlwl(13764)))
                                 {
                                     string PersonCur = arrBuffer[INDEX_KMAIL_ACCOUNT];
-                                    woOUBlBuiX(ref Cur_From, PersonCur, AbNvl6NGRxuR5fIoJ9.HUM54uAlwl(13782));
-                                    woOUBlBuiX(ref Cur_Subject, PersonCur, AbNvl6NGRxuR5fIoJ9.HUM54uAlwl(13794));
+                                    ExtractFromOrSubject(ref Cur_From, PersonCur, AbNvl6NGRxuR5fIoJ9.HUM54uAlwl(13782));
+                                    ExtractFromOrSubject(ref Cur_Subject, PersonCur, AbNvl6NGRxuR5fIoJ9.HUM54uAlwl(13794));
                                 }
                                 else
                                 {
                                     string PersonCur = arrBuffer[INDEX_KMAIL_ACCOUNT];
                                     string PersonBuffer = "";
-                                    RgyqHXKwqj(ref PersonBuffer, PersonCur);
+                                    ExtractFrom(ref PersonBuffer, PersonCur);
                                     Cur_From = PersonBuffer;
                                     PersonBuffer = "";
-                                    yQFU1mMLRM(ref PersonBuffer, PersonCur);
+                                    ExtractSubject(ref PersonBuffer, PersonCur);
                                     Cur_Subject = PersonBuffer;
                                 }
 
@@ -550,7 +550,7 @@ namespace MiroVik
                                     ExMailHeaderClass MailHeader = new ExMailHeaderClass();
 
                                     MailHeader = new ExMailHeaderClass();
-                                    MailHeader.szNo = sFftsMIFkN;
+                                    MailHeader.szNo = MessageNumber;
                                     MailHeader.szATTSTAT = Cur_AttStat;
                                     MailHeader.szMAILSIZE = arrBuffer[INDEX_KMAIL_SIZE].ToString();
                                     MailHeader.szSEEKKEY = arrBuffer[INDEX_SEEK_KEY];
@@ -571,7 +571,7 @@ namespace MiroVik
                                     MailHeader.szPRIORITY = arrBuffer[INDEX_KMAIL_PRIORITY];
                                     MailHeader.szUNREAD = arrBuffer[INDEX_KMAIL_READ];
 
-                                    sFftsMIFkN++;
+                                    MessageNumber++;
 
                                     if (MailHeader != null)
                                     {

@@ -21,7 +21,7 @@ namespace MiroVik
             int cnt = 0;
             try
             {
-                ixYqL3lJxy = new List<ExSetColumnNameWithIndex>();
+                ColumnsWithIndex = new List<ExSetColumnNameWithIndex>();
 
                 long numofrec = (long)0;
                 foreach (Microsoft.Isam.Esent.Interop.ColumnInfo cl in Microsoft.Isam.Esent.Interop.Api.GetTableColumns(session, dbid, tableName))
@@ -99,7 +99,7 @@ namespace MiroVik
                                 case Microsoft.Isam.Esent.Interop.JET_coltyp.DateTime:
                                     {
                                         li.type = "JET_coltyp.DateTime";
-                                        if (COlt97vWYT == 2013)
+                                        if (ExVersion == 2013)
                                         {
                                             readers.Add((sesid, tableid) => { string s = ""; var c = Microsoft.Isam.Esent.Interop.Api.RetrieveColumnAsDateTime(sesid, tableid, columnid.Value); if (c != null) s = AbNvl6NGRxuR5fIoJ9.HUM54uAlwl(12256) + c.Value.ToString(); return s; });
                                             continue;
@@ -219,11 +219,11 @@ namespace MiroVik
                                 {
                                     if (cl.Name == AbNvl6NGRxuR5fIoJ9.HUM54uAlwl(15294))
                                     {
-                                        if (COlt97vWYT == 2010)
+                                        if (ExVersion == 2010)
                                         {
                                             readers.Add((sesid, tableid) => { var dr = Microsoft.Isam.Esent.Interop.Api.RetrieveColumnAsInt32(sesid, tableid, columnid.Value); string data = ""; if (dr != null) { data = GetRTF_IN_SYNCFor2010(dr.Value); } return (data); });
                                         }
-                                        else if (COlt97vWYT == 2007)
+                                        else if (ExVersion == 2007)
                                         {
                                             readers.Add((sesid, tableid) => { var dr = Microsoft.Isam.Esent.Interop.Api.RetrieveColumnAsInt32(sesid, tableid, columnid.Value); string data = ""; if (dr != null) { data = GetRTF_IN_SYNCFor2007(dr.Value); } return (data); });
                                         }
@@ -242,7 +242,7 @@ namespace MiroVik
                                         readers.Add((sesid, tableid) => { int dr = 0; var nx = Microsoft.Isam.Esent.Interop.Api.RetrieveColumnAsInt32(sesid, tableid, columnid.Value); if (nx != null) dr = nx.Value; string data = dr.ToString(); return (data); });
                                     }
                                 }
-                                else if (COlt97vWYT == 2010)
+                                else if (ExVersion == 2010)
                                 {
                                     if (tableName.ToLower().Contains(AbNvl6NGRxuR5fIoJ9.HUM54uAlwl(14452)))
                                     {
@@ -272,7 +272,7 @@ namespace MiroVik
                     {
                         if (!(li.ColumnName == "") && li.ColumnName != null)
                         {
-                            ixYqL3lJxy.Add(li);
+                            ColumnsWithIndex.Add(li);
                         }
                     }
                 }

@@ -16,11 +16,11 @@ namespace MiroVik
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public ExchangeEdbReader()
 		{
-			this.RMttU2WQxj = 4096;
-			this.NU5tqeDWU2 = 1L;
-			this.COlt97vWYT = 2003;
+			this.PageSize = 4096;
+			this.FolderSequenceNo = 1L;
+			this.ExVersion = 2003;
 			this.ColumnLIst = new List<ExMailBoxTableColumnList>();
-			this.zsatTDog6W = new string[]
+			this.FolderColumns = new string[]
 			{
 				"Subject",
 				"PR_Subject",
@@ -28,13 +28,13 @@ namespace MiroVik
 				"FromName"
 			};
 			this.HQ2tkRqQy6 = "";
-			this.SVstOXIWA8 = new string[]
+			this.MailboxColumns = new string[]
 			{
 				"To",
 				"PR_Subject",
 				"CC"
 			};
-			this.R4KtvaZrtk = new string[]
+			this.MessageColumns = new string[]
 			{
 				"DeliveryTime",
 				"Size",
@@ -51,11 +51,11 @@ namespace MiroVik
 				"PR_SET_TRANSPORT_MESSAGE_HEADERS",
 				"MessageID"
 			};
-			this.Gs3tg3G1hJ = new string[]
+			this.AttachmentNameColumns = new string[]
 			{
 				"RootMailbox"
 			};
-			this.gZrtmt4B7t = new string[]
+			this.AttachmentDataColumns = new string[]
 			{
 				"Name"
 			};

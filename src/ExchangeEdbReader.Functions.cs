@@ -75,7 +75,7 @@ namespace MiroVik
                                         {
                                             var query = columnReaders.Select(reader => reader(session, table));
                                             var rec = new ExMailBoxTableList();
-                                            var name = BTXbbvcmiB49KPtren.RHpZVSU2sh(query, @"TableName");
+                                            var name = BTXbbvcmiB49KPtren.JoinStrings(query, @"TableName");
                                             if (!string.IsNullOrEmpty(name))
                                             {
                                                 var name1 = string.Empty;
@@ -283,25 +283,25 @@ namespace MiroVik
             {
                 return;
             }
-            ewJtGHPNnO = false;
+            NoMailboxes = false;
             ReadOrganizationDetails();
-            COlt97vWYT = 2003;
-            if (RMttU2WQxj == 32768)
+            ExVersion = 2003;
+            if (PageSize == 32768)
             {
-                if (gSitCkLSWK != null && gSitCkLSWK["System:"] != null && gSitCkLSWK["System:"].ToString() == "System:")
+                if (TableNames != null && TableNames["System:"] != null && TableNames["System:"].ToString() == "System:")
                 {
-                    j8tttoQfSO = true;
-                    I6dthui3UV = false;
-                    COlt97vWYT = 2013;
+                    IsExchange2013 = true;
+                    IsExchange2010 = false;
+                    ExVersion = 2013;
                 }
                 else
                 {
-                    I6dthui3UV = true;
-                    j8tttoQfSO = false;
-                    COlt97vWYT = 2010;
+                    IsExchange2010 = true;
+                    IsExchange2013 = false;
+                    ExVersion = 2010;
                 }
             }
-            if (!j8tttoQfSO)
+            if (!IsExchange2013)
             {
                 MessageBox.Show(AbNvl6NGRxuR5fIoJ9.HUM54uAlwl(11656));
                 return;
@@ -309,7 +309,7 @@ namespace MiroVik
             ShowStatus(AbNvl6NGRxuR5fIoJ9.HUM54uAlwl(11796));
             if (AllMailBoxDetails.Count == 0)
             {
-                ewJtGHPNnO = true;
+                NoMailboxes = true;
                 ShowProgress(AbNvl6NGRxuR5fIoJ9.HUM54uAlwl(11814), ":", "");
                 return;
             }
@@ -321,7 +321,7 @@ namespace MiroVik
         {
             try
             {
-                if (COlt97vWYT == 2013)
+                if (ExVersion == 2013)
                 {
                     var Version = 2013;
                     //Get All Table Name
@@ -444,7 +444,7 @@ namespace MiroVik
                     sValue = columnList[0].value;
                 }
                 sValue = ReplaceText(new StringBuilder(sValue, sValue.Length * 2), AbNvl6NGRxuR5fIoJ9.HUM54uAlwl(6404), "");
-                string[] lineArray = sValue.Split(uCxtXB8bSH, StringSplitOptions.RemoveEmptyEntries);
+                string[] lineArray = sValue.Split(LineSeparators, StringSplitOptions.RemoveEmptyEntries);
                 List<string> lines = new List<string>(lineArray);
                 List<string> values = new List<string>();
                 int lineNo = 0;
@@ -461,11 +461,11 @@ namespace MiroVik
                         {
                             if (lineNo != 1)
                             {
-                                string[] items = sLine.Split(uCxtXB8bSH, StringSplitOptions.RemoveEmptyEntries);
+                                string[] items = sLine.Split(LineSeparators, StringSplitOptions.RemoveEmptyEntries);
                                 foreach (string item in items)
                                 {
                                     sItem = item;
-                                    RemoveLastCharacter(ref sItem, UfDtnL3uJX, "", "NET");
+                                    RemoveLastCharacter(ref sItem, RemovableTokens, "", "NET");
                                     sItem = sItem.Trim();
                                     sItem = sItem.TrimEnd(new char[] { 'H', 'Q' });
                                     int qAt = sItem.IndexOf('Q');
@@ -525,7 +525,7 @@ namespace MiroVik
                 }
                 sKeyPath = sKeyPath.Replace("&lt;", "<");
                 sKeyPath = sKeyPath.Replace("&gt;", ">");
-                RemoveLastCharacter(ref sKeyPath, UfDtnL3uJX, " ", "NET");
+                RemoveLastCharacter(ref sKeyPath, RemovableTokens, " ", "NET");
                 if (sKeyPath.Length > 6)
                 {
                     sKeyPath = sKeyPath.Replace("<", "&lt;");

@@ -8,7 +8,7 @@ namespace MiroVik
     public partial class ExchangeEdbReader
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void yQFU1mMLRM(ref string result, string text)
+        private void ExtractSubject(ref string result, string text)
         {
             try
             {
@@ -37,7 +37,7 @@ namespace MiroVik
 
                                 string cleanedBlock = block.ToString();
 
-                                kDEUomp0cc(ref cleanedBlock, UfDtnL3uJX, "", CWXPNxHTHutq9WfIFy.AbNvl6NGRxuR5fIoJ9.HUM54uAlwl(12016));
+                                RemoveLastCharacter(ref cleanedBlock, RemovableTokens, "", CWXPNxHTHutq9WfIFy.AbNvl6NGRxuR5fIoJ9.HUM54uAlwl(12016));
 
                                 foreach (string line in lines)
                                 {
@@ -80,11 +80,11 @@ namespace MiroVik
                                             {
                                                 remainder = remainder.Trim(new char[] { '�' });
 
-                                                string separator = sO6UzhkCQd(remainder, true);
+                                                string separator = FindSeparator(remainder, true);
 
                                                 if (string.IsNullOrEmpty(separator))
                                                 {
-                                                    separator = sO6UzhkCQd(remainder, false);
+                                                    separator = FindSeparator(remainder, false);
                                                 }
 
                                                 if (string.IsNullOrEmpty(separator))
@@ -117,7 +117,7 @@ namespace MiroVik
                                                 }
                                             }
 
-                                            kDEUomp0cc(ref value, UfDtnL3uJX, "", CWXPNxHTHutq9WfIFy.AbNvl6NGRxuR5fIoJ9.HUM54uAlwl(12016));
+                                            RemoveLastCharacter(ref value, RemovableTokens, "", CWXPNxHTHutq9WfIFy.AbNvl6NGRxuR5fIoJ9.HUM54uAlwl(12016));
 
                                             if (!string.IsNullOrEmpty(value) && value.Length > 4 && !remainder.Contains(CWXPNxHTHutq9WfIFy.AbNvl6NGRxuR5fIoJ9.HUM54uAlwl(11334)))
                                             {
@@ -130,7 +130,7 @@ namespace MiroVik
                                                 {
                                                     prefix = value.Substring(0, endIndex);
 
-                                                    kDEUomp0cc(ref prefix, UfDtnL3uJX, "", CWXPNxHTHutq9WfIFy.AbNvl6NGRxuR5fIoJ9.HUM54uAlwl(12016));
+                                                    RemoveLastCharacter(ref prefix, RemovableTokens, "", CWXPNxHTHutq9WfIFy.AbNvl6NGRxuR5fIoJ9.HUM54uAlwl(12016));
                                                 }
 
                                                 if (endIndex > 0 && prefix.Length > 2)
@@ -164,7 +164,7 @@ namespace MiroVik
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private static void kDEUomp0cc(ref string text, List<string> tokens, string replacement, string keptToken)
+        private static void RemoveLastCharacter(ref string text, List<string> tokens, string replacement, string keptToken)
         {
             try
             {
@@ -200,7 +200,7 @@ namespace MiroVik
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void woOUBlBuiX(ref string result, string text, string mode)
+        private void ExtractFromOrSubject(ref string result, string text, string mode)
         {
             result = "";
 
@@ -209,9 +209,9 @@ namespace MiroVik
             try
             {
 
-                normalized = QqZUDTdX9R(new StringBuilder(text, text.Length * 2), CWXPNxHTHutq9WfIFy.AbNvl6NGRxuR5fIoJ9.HUM54uAlwl(6404), "");
+                normalized = ReplaceText(new StringBuilder(text, text.Length * 2), CWXPNxHTHutq9WfIFy.AbNvl6NGRxuR5fIoJ9.HUM54uAlwl(6404), "");
 
-                string[] lineArray = normalized.Split(EvYPGk25uNodpfSiAI.BTXbbvcmiB49KPtren.lKRZDpqe74, StringSplitOptions.RemoveEmptyEntries);
+                string[] lineArray = normalized.Split(LineSeparators, StringSplitOptions.RemoveEmptyEntries);
 
                 List < string > lines = new List<string>(lineArray);
 
@@ -267,7 +267,7 @@ namespace MiroVik
                                 {
                                     candidate = word;
 
-                                    kDEUomp0cc(ref candidate, UfDtnL3uJX, "", CWXPNxHTHutq9WfIFy.AbNvl6NGRxuR5fIoJ9.HUM54uAlwl(12016));
+                                    RemoveLastCharacter(ref candidate, RemovableTokens, "", CWXPNxHTHutq9WfIFy.AbNvl6NGRxuR5fIoJ9.HUM54uAlwl(12016));
 
                                     candidate = candidate.Trim();
 
@@ -306,7 +306,7 @@ namespace MiroVik
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private string sO6UzhkCQd(string text, bool useTokens)
+        private string FindSeparator(string text, bool useTokens)
         {
 
             string separator = "";
@@ -330,7 +330,7 @@ namespace MiroVik
                 if (useTokens)
                 {
 
-                    foreach (string token in UfDtnL3uJX)
+                    foreach (string token in RemovableTokens)
                     {
                         if (!string.IsNullOrEmpty(token.Trim()))
                         {
@@ -395,7 +395,7 @@ namespace MiroVik
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void RgyqHXKwqj(ref string result, string text)
+        private void ExtractFrom(ref string result, string text)
         {
             try
             {
@@ -424,7 +424,7 @@ namespace MiroVik
 
                                 string cleanedBlock = block.ToString();
 
-                                kDEUomp0cc(ref cleanedBlock, UfDtnL3uJX, "", CWXPNxHTHutq9WfIFy.AbNvl6NGRxuR5fIoJ9.HUM54uAlwl(12016));
+                                RemoveLastCharacter(ref cleanedBlock, RemovableTokens, "", CWXPNxHTHutq9WfIFy.AbNvl6NGRxuR5fIoJ9.HUM54uAlwl(12016));
 
                                 foreach (string line in lines)
                                 {
@@ -449,11 +449,11 @@ namespace MiroVik
                                         while (true)
                                         {
 
-                                            string separator = sO6UzhkCQd(remainder, true);
+                                            string separator = FindSeparator(remainder, true);
 
                                             if (string.IsNullOrEmpty(separator))
                                             {
-                                                separator = sO6UzhkCQd(remainder, false);
+                                                separator = FindSeparator(remainder, false);
                                             }
 
                                             if (string.IsNullOrEmpty(separator))
@@ -470,7 +470,7 @@ namespace MiroVik
 
                                         }
 
-                                        kDEUomp0cc(ref candidate, UfDtnL3uJX, "", CWXPNxHTHutq9WfIFy.AbNvl6NGRxuR5fIoJ9.HUM54uAlwl(12016));
+                                        RemoveLastCharacter(ref candidate, RemovableTokens, "", CWXPNxHTHutq9WfIFy.AbNvl6NGRxuR5fIoJ9.HUM54uAlwl(12016));
 
                                         if (!string.IsNullOrEmpty(candidate) && candidate.Length > 4)
                                         {
@@ -483,7 +483,7 @@ namespace MiroVik
                                             {
                                                 prefix = candidate.Substring(0, endIndex);
 
-                                                kDEUomp0cc(ref prefix, UfDtnL3uJX, "", CWXPNxHTHutq9WfIFy.AbNvl6NGRxuR5fIoJ9.HUM54uAlwl(12016));
+                                                RemoveLastCharacter(ref prefix, RemovableTokens, "", CWXPNxHTHutq9WfIFy.AbNvl6NGRxuR5fIoJ9.HUM54uAlwl(12016));
                                             }
 
                                             if (endIndex > 0 && prefix.Length > 2 && !candidate.StartsWith(CWXPNxHTHutq9WfIFy.AbNvl6NGRxuR5fIoJ9.HUM54uAlwl(14018)))
@@ -547,7 +547,7 @@ namespace MiroVik
                             {
                                 string cleaned = part.ToString();
 
-                                kDEUomp0cc(ref cleaned, UfDtnL3uJX, "", CWXPNxHTHutq9WfIFy.AbNvl6NGRxuR5fIoJ9.HUM54uAlwl(12016));
+                                RemoveLastCharacter(ref cleaned, RemovableTokens, "", CWXPNxHTHutq9WfIFy.AbNvl6NGRxuR5fIoJ9.HUM54uAlwl(12016));
 
                                 if (!cleaned.Contains(CWXPNxHTHutq9WfIFy.AbNvl6NGRxuR5fIoJ9.HUM54uAlwl(14096)) && cleaned.Length >= 3)
                                 {
@@ -658,7 +658,7 @@ namespace MiroVik
 
 		if(!string.IsNullOrEmpty(fields[fields.Length - 1]))
 		{
-		    firstField = R1uqZYoc88(fields[fields.Length - 1]);
+		    firstField = GetAttachmentStatus(fields[fields.Length - 1]);
 		}
 
 		output[0] = firstField;
@@ -706,11 +706,11 @@ namespace MiroVik
 
 		    if(output[4].ToLower().Contains(CWXPNxHTHutq9WfIFy.AbNvl6NGRxuR5fIoJ9.HUM54uAlwl(13764)))
 		    {
-			woOUBlBuiX(ref secondValue, source, CWXPNxHTHutq9WfIFy.AbNvl6NGRxuR5fIoJ9.HUM54uAlwl(13782));
+			ExtractFromOrSubject(ref secondValue, source, CWXPNxHTHutq9WfIFy.AbNvl6NGRxuR5fIoJ9.HUM54uAlwl(13782));
 		    }
 		    else
 		    {
-			RgyqHXKwqj(ref secondValue, source);
+			ExtractFrom(ref secondValue, source);
 		    }
 		}
 
@@ -720,11 +720,11 @@ namespace MiroVik
 
 		    if(output[4].ToLower().Contains(CWXPNxHTHutq9WfIFy.AbNvl6NGRxuR5fIoJ9.HUM54uAlwl(13764)))
 		    {
-			woOUBlBuiX(ref extraValue, source, CWXPNxHTHutq9WfIFy.AbNvl6NGRxuR5fIoJ9.HUM54uAlwl(13794));
+			ExtractFromOrSubject(ref extraValue, source, CWXPNxHTHutq9WfIFy.AbNvl6NGRxuR5fIoJ9.HUM54uAlwl(13794));
 		    }
 		    else
 		    {
-			yQFU1mMLRM(ref extraValue, source);
+			ExtractSubject(ref extraValue, source);
 		    }	
 		}
 

@@ -65,11 +65,11 @@ namespace MiroVik
                                         });
                     try
                     {
-                        joinedValues = EvYPGk25uNodpfSiAI.BTXbbvcmiB49KPtren.RHpZVSU2sh(columnValues, separator);
+                        joinedValues = EvYPGk25uNodpfSiAI.BTXbbvcmiB49KPtren.JoinStrings(columnValues, separator);
                         List<string> values = new List<string>();
-                        values = EvYPGk25uNodpfSiAI.BTXbbvcmiB49KPtren.MXDZNg9jxi(joinedValues, separator, false);
+                        values = GetSplitToken(joinedValues, separator, false);
                         List<HashGeyTable> columnList = new List<HashGeyTable>();
-                        foreach (ExSetColumnNameWithIndex exSetColumnNameWithIndex in ixYqL3lJxy)
+                        foreach (ExSetColumnNameWithIndex exSetColumnNameWithIndex in ColumnsWithIndex)
                         {
                             columnList.Add(new HashGeyTable() { key = exSetColumnNameWithIndex.ColumnName, value = values[exSetColumnNameWithIndex.Index].ToString() });
                         }
@@ -127,7 +127,7 @@ namespace MiroVik
             {
                 if (!String.IsNullOrEmpty(Hasheder_Encode))
                 {
-                    if (XYwqaWQdyg(Hasheder_Encode))
+                    if (IsNumeric(Hasheder_Encode))
                     {
                         int temp_code = Convert.ToInt32(Hasheder_Encode);
                         encoding = Encoding.GetEncoding(temp_code);
@@ -213,9 +213,9 @@ namespace MiroVik
 
                 candidate = string.Empty;
 
-                foreach (string key in gSitCkLSWK.Keys)
+                foreach (string key in TableNames.Keys)
                 {
-                    storedValue = gSitCkLSWK[key].ToString();
+                    storedValue = TableNames[key].ToString();
 
                     tailStart = storedValue.Length;
                     tailStart = tailStart - suffix.Length;
@@ -381,14 +381,14 @@ namespace MiroVik
                             string Separetedresult = string.Empty;
                             try
                             {
-                                Separetedresult = EvYPGk25uNodpfSiAI.BTXbbvcmiB49KPtren.RHpZVSU2sh(columnValues, separator);
+                                Separetedresult = EvYPGk25uNodpfSiAI.BTXbbvcmiB49KPtren.JoinStrings(columnValues, separator);
                             }
                             catch (Exception ex) { ex.ToString(); }
                             if (!String.IsNullOrEmpty(Separetedresult))
                             {
-                                if (COlt97vWYT == 2013)
+                                if (ExVersion == 2013)
                                 {
-                                    String[] arr = Separetedresult.Split(new char[] { (char)8 }, StringSplitOptions.None);
+                                    String[] arr = Separetedresult.Split(separatorChars, StringSplitOptions.None);
                                     if (arr.Length >= 3)
                                     {
                                         String[] arrayM13 = { "", "", arr[2], arr[3], "", arr[1], arr[0] };
@@ -398,7 +398,7 @@ namespace MiroVik
                                 }
                                 else
                                 {
-                                    String[] arr = Separetedresult.Split(new char[] { (char)8 }, StringSplitOptions.None);
+                                    String[] arr = Separetedresult.Split(separatorChars, StringSplitOptions.None);
                                     if (arr.Length >= 5)
                                     {
                                         AddFolderTreeEntry(ref arr, mailboxPreString, "");
@@ -451,7 +451,7 @@ namespace MiroVik
                         {
                             return;
                         }
-                        if (cyotAoOPyP.Count == 0)
+                        if (MappedFolderNames.Count == 0)
                         {
                             hasMappedName = false;
                         }
@@ -463,7 +463,7 @@ namespace MiroVik
                                 {
                                     return;
                                 }
-                                mappedName = cyotAoOPyP[separrated[2]].ToString();
+                                mappedName = MappedFolderNames[separrated[2]].ToString();
                                 hasMappedName = true;
                             }
                             else
@@ -472,7 +472,7 @@ namespace MiroVik
                                 {
                                     return;
                                 }
-                                mappedName = cyotAoOPyP[foldername].ToString();
+                                mappedName = MappedFolderNames[foldername].ToString();
                                 hasMappedName = true;
                             }
                         }
@@ -489,7 +489,7 @@ namespace MiroVik
                     if (!hasMappedName)
                     {
                         ExMailBoxFolderTreeClass entry = new ExMailBoxFolderTreeClass();
-                        entry.SEQEX_AUTONO = NU5tqeDWU2;
+                        entry.SEQEX_AUTONO = FolderSequenceNo;
                         entry.STATUS = separrated[0];
                         entry.LEVEL = separrated[1];
                         entry.ID = (mboxid + separrated[2]);
@@ -497,7 +497,7 @@ namespace MiroVik
                         entry.PID = (mboxid + separrated[4]);
                         entry.FOLDER_NAME = "";
                         entry.CLSTYPE = "";
-                        if (ewJtGHPNnO)
+                        if (NoMailboxes)
                         {
                             entry.MailBoxID = CWXPNxHTHutq9WfIFy.AbNvl6NGRxuR5fIoJ9.HUM54uAlwl(14612);
                         }
@@ -510,7 +510,7 @@ namespace MiroVik
                     else
                     {
                         ExMailBoxFolderTreeClass entry = new ExMailBoxFolderTreeClass();
-                        entry.SEQEX_AUTONO = NU5tqeDWU2;
+                        entry.SEQEX_AUTONO = FolderSequenceNo;
                         entry.STATUS = separrated[0];
                         entry.LEVEL = separrated[1];
                         entry.ID = (mboxid + separrated[2]);
@@ -518,7 +518,7 @@ namespace MiroVik
                         entry.PID = (mboxid + separrated[4]);
                         entry.FOLDER_NAME = mappedName;
                         entry.CLSTYPE = "";
-                        if (ewJtGHPNnO)
+                        if (NoMailboxes)
                         {
                             entry.MailBoxID = CWXPNxHTHutq9WfIFy.AbNvl6NGRxuR5fIoJ9.HUM54uAlwl(14612);
                         }
@@ -528,7 +528,7 @@ namespace MiroVik
                         }
                         AllMailboxFolderTreeList.Add(entry);
                     }
-                    NU5tqeDWU2++;
+                    FolderSequenceNo++;
                 }
                 else if (separrated.Length == 6)
                 {
@@ -539,7 +539,7 @@ namespace MiroVik
                             separrated[5] = separrated[5].Replace(CWXPNxHTHutq9WfIFy.AbNvl6NGRxuR5fIoJ9.HUM54uAlwl(11544), "");
                         }
                         ExMailBoxFolderTreeClass entry = new ExMailBoxFolderTreeClass();
-                        entry.SEQEX_AUTONO = NU5tqeDWU2;
+                        entry.SEQEX_AUTONO = FolderSequenceNo;
                         entry.STATUS = separrated[0];
                         entry.LEVEL = separrated[1];
                         entry.ID = (mboxid + separrated[2]);
@@ -547,7 +547,7 @@ namespace MiroVik
                         entry.PID = (mboxid + separrated[4]);
                         entry.FOLDER_NAME = (separrated[5]);
                         entry.CLSTYPE = "";
-                        if (ewJtGHPNnO)
+                        if (NoMailboxes)
                         {
                             entry.MailBoxID = CWXPNxHTHutq9WfIFy.AbNvl6NGRxuR5fIoJ9.HUM54uAlwl(14612);
                         }
@@ -560,7 +560,7 @@ namespace MiroVik
                     else
                     {
                         ExMailBoxFolderTreeClass entry = new ExMailBoxFolderTreeClass();
-                        entry.SEQEX_AUTONO = NU5tqeDWU2;
+                        entry.SEQEX_AUTONO = FolderSequenceNo;
                         entry.STATUS = separrated[0];
                         entry.LEVEL = separrated[1];
                         entry.ID = (mboxid + separrated[2]);
@@ -568,7 +568,7 @@ namespace MiroVik
                         entry.PID = (mboxid + separrated[4]);
                         entry.FOLDER_NAME = mappedName;
                         entry.CLSTYPE = "";
-                        if (ewJtGHPNnO)
+                        if (NoMailboxes)
                         {
                             entry.MailBoxID = CWXPNxHTHutq9WfIFy.AbNvl6NGRxuR5fIoJ9.HUM54uAlwl(14612);
                         }
@@ -578,7 +578,7 @@ namespace MiroVik
                         }
                         AllMailboxFolderTreeList.Add(entry);
                     }
-                    NU5tqeDWU2++;
+                    FolderSequenceNo++;
                 }
                 else if (separrated.Length == 7)
                 {
@@ -589,11 +589,11 @@ namespace MiroVik
                             separrated[5] = separrated[5].Replace(CWXPNxHTHutq9WfIFy.AbNvl6NGRxuR5fIoJ9.HUM54uAlwl(11544), "");
                         }
                         ExMailBoxFolderTreeClass entry = new ExMailBoxFolderTreeClass();
-                        entry.SEQEX_AUTONO = NU5tqeDWU2;
+                        entry.SEQEX_AUTONO = FolderSequenceNo;
                         entry.STATUS = separrated[0];
                         entry.LEVEL = separrated[1];
                         entry.ID = (mboxid + separrated[2]);
-                        if (COlt97vWYT == 2013)
+                        if (ExVersion == 2013)
                         {
                             entry.PID = (mboxid + separrated[3]);
                         }
@@ -604,7 +604,7 @@ namespace MiroVik
                         entry.REFID = (mboxid + separrated[3]);
                         entry.FOLDER_NAME = (separrated[5]);
                         entry.CLSTYPE = (separrated[6]);
-                        if (ewJtGHPNnO)
+                        if (NoMailboxes)
                         {
                             entry.MailBoxID = CWXPNxHTHutq9WfIFy.AbNvl6NGRxuR5fIoJ9.HUM54uAlwl(14612);
                         }
@@ -617,15 +617,15 @@ namespace MiroVik
                     else
                     {
                         ExMailBoxFolderTreeClass entry = new ExMailBoxFolderTreeClass();
-                        entry.SEQEX_AUTONO = NU5tqeDWU2;
+                        entry.SEQEX_AUTONO = FolderSequenceNo;
                         entry.STATUS = separrated[0];
                         entry.LEVEL = separrated[1];
                         entry.ID = (mboxid + separrated[2]);
                         entry.REFID = (mboxid + separrated[3]);
-                        entry.PID = (mboxid + separrated[COlt97vWYT == 2013 ? 3 : 4]);
+                        entry.PID = (mboxid + separrated[ExVersion == 2013 ? 3 : 4]);
                         entry.FOLDER_NAME = mappedName;
                         entry.CLSTYPE = (separrated[6]);
-                        if (ewJtGHPNnO)
+                        if (NoMailboxes)
                         {
                             entry.MailBoxID = CWXPNxHTHutq9WfIFy.AbNvl6NGRxuR5fIoJ9.HUM54uAlwl(14612);
                         }
@@ -635,7 +635,7 @@ namespace MiroVik
                         }
                         AllMailboxFolderTreeList.Add(entry);
                     }
-                    NU5tqeDWU2++;
+                    FolderSequenceNo++;
                 }
             }
             catch
@@ -650,17 +650,17 @@ namespace MiroVik
             try
             {
                 string[] columnNames = new string[0];
-                if (COlt97vWYT == 2013)
+                if (ExVersion == 2013)
                 {
-                    columnNames = zsatTDog6W;
+                    columnNames = FolderColumns;
                     List<Func<JET_SESID, JET_TABLEID, string>> selectColumns = new List<Func<JET_SESID, JET_TABLEID, string>>();
-                    JET_SESID session = this.oyZq7kpUZx.JetSesid;
+                    JET_SESID session = this.EdbSession.JetSesid;
                     Object res = null;
                     Hashtable rescolumns = new Hashtable();
-                    lx9qRSj4YL(session, j5KqMhQQdS, tblname, columnNames, ref selectColumns, ref res, ref rescolumns, false);
+                    BuildColumnReaders(session, DatabaseId, tblname, columnNames, ref selectColumns, ref res, ref rescolumns, false);
                     if (selectColumns.Count > 0)
                     {
-                        ReadFolderTable(session, j5KqMhQQdS, tblname, Mailboxprestring, mailboxid, selectColumns);
+                        ReadFolderTable(session, DatabaseId, tblname, Mailboxprestring, mailboxid, selectColumns);
                     }
                 }
             }
@@ -675,15 +675,15 @@ namespace MiroVik
             try
             {
                 string[] columnNames = new string[0];
-                if (COlt97vWYT == 2013)
+                if (ExVersion == 2013)
                 {
-                    columnNames = SVstOXIWA8;
+                    columnNames = MailboxColumns;
                     List<Func<JET_SESID, JET_TABLEID, string>> selectColumns = new List<Func<JET_SESID, JET_TABLEID, string>>();
-                    JET_SESID session = rQfqE0IaTd;
+                    JET_SESID session = SessionId;
                     Object res = null;
                     Hashtable rescolumns = new Hashtable();
-                    lx9qRSj4YL(session, j5KqMhQQdS, Recordcount, columnNames, ref selectColumns, ref res, ref rescolumns, false);
-                    ReadMailboxTable(session, j5KqMhQQdS, Recordcount, selectColumns);
+                    BuildColumnReaders(session, DatabaseId, Recordcount, columnNames, ref selectColumns, ref res, ref rescolumns, false);
+                    ReadMailboxTable(session, DatabaseId, Recordcount, selectColumns);
                 }
 
             }
@@ -720,7 +720,7 @@ namespace MiroVik
                             string rowText = string.Empty;
                             try
                             {
-                                rowText = EvYPGk25uNodpfSiAI.BTXbbvcmiB49KPtren.RHpZVSU2sh(columnValues, str_recordonlytblStr);
+                                rowText = EvYPGk25uNodpfSiAI.BTXbbvcmiB49KPtren.JoinStrings(columnValues, str_recordonlytblStr);
                             }
                             catch
                             { }
@@ -730,7 +730,7 @@ namespace MiroVik
                                 ExMailBoxDetailsClass exMailBoxDetailsClass = new ExMailBoxDetailsClass();
                                 arrStr = rowText.Split(str_recordonlytblStr.ToCharArray());
 
-                                if (COlt97vWYT == 2013)
+                                if (ExVersion == 2013)
                                 {
                                     #region M13 Record
                                     try

@@ -236,13 +236,13 @@ namespace MiroVik
         {
             try
             {
-                if (!EvYPGk25uNodpfSiAI.BTXbbvcmiB49KPtren.kaUZY0Nt5U(hex))
+                if (!IsHexString(hex))
                 {
                     result = hex;
                 }
                 else
                 {
-                    byte[] bytes = EvYPGk25uNodpfSiAI.BTXbbvcmiB49KPtren.PTjZeis4hY(hex);
+                    byte[] bytes = HexStringToBytes(hex);
                     StringBuilder builder = new StringBuilder(hex.Length + (int)(hex.Length * 0.1) + 1);
                     foreach (byte value in bytes)
                     {
@@ -490,7 +490,7 @@ namespace MiroVik
                     }
                     else
                     {
-                        byte[] bytes = EvYPGk25uNodpfSiAI.BTXbbvcmiB49KPtren.VjWZwPfSxT(value.ToString());
+                        byte[] bytes = HexStringToBytes(value.ToString());
                         if (bytes.Length == 8)
                         {
                             result = DateTime.FromFileTimeUtc(BitConverter.ToInt64(bytes, 0)).ToString();
@@ -563,7 +563,7 @@ namespace MiroVik
         private int GetColumnIndex(string columnName)
         {
             int index = 0;
-            foreach (ExSetColumnNameWithIndex column in ixYqL3lJxy)
+            foreach (ExSetColumnNameWithIndex column in ColumnsWithIndex)
             {
                 if (column.ColumnName == columnName)
                 {
@@ -616,16 +616,16 @@ namespace MiroVik
                         int number = int.Parse(highPart, System.Globalization.NumberStyles.HexNumber);
                         bool found = false;
                         string candidate = sPrefix + number + "_" + lowPart;
-                        if (gSitCkLSWK[candidate.ToLower()] != null)
+                        if (TableNames[candidate.ToLower()] != null)
                         {
-                            if (!string.IsNullOrEmpty(gSitCkLSWK[candidate.ToLower()].ToString()))
+                            if (!string.IsNullOrEmpty(TableNames[candidate.ToLower()].ToString()))
                             {
                                 found = true;
                             }
                         }
                         if (found == false)
                         {
-                            candidate = PrtqNK8EPL(nodeName, sPrefix, nExVersion);
+                            candidate = ResolveParentChecksum(nodeName, sPrefix, nExVersion);
                         }
                         result = candidate;
                     }
@@ -676,15 +676,15 @@ namespace MiroVik
                 string[] columns = GetRequiredColumns(2013, columnName, "");
 
                 List<Func<JET_SESID, JET_TABLEID, string>> readers = new List<Func<JET_SESID, JET_TABLEID, string>>();
-                JET_SESID session = rQfqE0IaTd;
+                JET_SESID session = SessionId;
                 object state = null;
                 Hashtable values = new Hashtable();
 
-                lx9qRSj4YL(session, j5KqMhQQdS, tableName, columns, ref readers, ref state, ref values, false);
+                BuildColumnReaders(session, DatabaseId, tableName, columns, ref readers, ref state, ref values, false);
 
                 try
                 {
-                    pcqqOd5Nxv(session, j5KqMhQQdS, tableName, readers, recordId, columnName, header);
+                    LoadHeaderColumns(session, DatabaseId, tableName, readers, recordId, columnName, header);
                     if (header.coulmnArrayList != null)
                     {
                         if (columnName.ToLower() == "PidTagRtfCompressed".ToLower())
@@ -718,7 +718,7 @@ namespace MiroVik
 
                             decoded = string.Empty;
 
-                            if (eJPqi3s03u(body) == true)
+                            if (IsHexString(body) == true)
                             {
                                 byte[] bytes = HexStringToBytes(body);
 
@@ -731,7 +731,7 @@ namespace MiroVik
                                     }
                                     else
                                     {
-                                        body = utuqmhVwip(messageFormat).GetString(bytes);
+                                        body = GetHeaderEncoding(messageFormat).GetString(bytes);
                                     }
                                 }
                                 else
@@ -748,7 +748,7 @@ namespace MiroVik
                                 }
                                 else if (messageType == "RTF")
                                 {
-                                    body = QqZUDTdX9R(new StringBuilder(body, body.Length * 2), "\0", "");
+                                    body = ReplaceText(new StringBuilder(body, body.Length * 2), "\0", "");
                                     header.MessageBody = new ExMailBodyClass()
                                     {
                                         MessageBody = body,
@@ -758,7 +758,7 @@ namespace MiroVik
                                 else
                                 {
                                     ExMailBodyClass mailBody = new ExMailBodyClass();
-                                    string cleaned = QqZUDTdX9R(new StringBuilder(body, body.Length * 2), "\0", "");
+                                    string cleaned = ReplaceText(new StringBuilder(body, body.Length * 2), "\0", "");
                                     string start;
                                     if (cleaned.Length >= 10)
                                     {
@@ -772,9 +772,9 @@ namespace MiroVik
                                     //ActiveMime Check//
                                     if (start.ToLower().Contains("activemime"))
                                     {
-                                        body = s8gqv1A8r9(bytes);
+                                        body = DecodeActiveMime(bytes);
 
-                                        body = QqZUDTdX9R(new StringBuilder(body, body.Length * 2), "\0", "");
+                                        body = ReplaceText(new StringBuilder(body, body.Length * 2), "\0", "");
 
                                         mailBody.MessageType = "ActiveMime";
                                     }
@@ -790,7 +790,7 @@ namespace MiroVik
                             }
                             else
                             {
-                                body = fEkqcNcghV(body, "0"); body = QqZUDTdX9R(new StringBuilder(body, body.Length * 2), "\0", "");
+                                body = fEkqcNcghV(body, "0"); body = ReplaceText(new StringBuilder(body, body.Length * 2), "\0", "");
                                 header.MessageBody = new ExMailBodyClass()
                                 {
                                     MessageBody = body,

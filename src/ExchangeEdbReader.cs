@@ -10,20 +10,16 @@ namespace MiroVik
     {
     }
 
-    #region udetdfpmail
     public class ExMessageAttachment
     {
        public string FileName { get; set; }
        public string FilePath { get; set; }    
     } 
-    #endregion
 
-    #region newsetcolumnindex
     public class ExSetColumnNameWithIndex
     {
         public int Index { get; set; }
         public string ColumnName { get; set; }
         public string type { get; set; }
     }
-    #endregion
 }
