@@ -638,7 +638,6 @@ namespace MiroVik
                     }
 
                 }
-                DateTime d = tempmime.MainEntity.Date;
                 msg.DeliveryTime = tempmime.MainEntity.Date;
                 msg.ClientSubmitTime = tempmime.MainEntity.Date;
             }
@@ -802,7 +801,6 @@ namespace MiroVik
                         hdr.Append("</div>");
                     }
                 }
-                DateTime d = tempmime.MainEntity.Date;
                 hdr.Append("<div class=\"EmailHdrDiv\"><span>DATE : </span>");
                 hdr.Append(tempmime.MainEntity.Date.ToString());
                 hdr.Append("</div>");
@@ -964,21 +962,21 @@ namespace MiroVik
             {
                 return;
             }
-            Aspose.Email.Mapi.MapiJournal appointment = new Aspose.Email.Mapi.MapiJournal();
+            Aspose.Email.Mapi.MapiJournal journal = new Aspose.Email.Mapi.MapiJournal();
 
             // fill values for required properties of apppointment object
             try
             {
 
-                appointment.Subject = szActivity.Subject;
-                appointment.Body = szActivity.Body;
-                appointment.Description = "";
-                appointment.BriefDescription = "";
+                journal.Subject = szActivity.Subject;
+                journal.Body = szActivity.Body;
+                journal.Description = "";
+                journal.BriefDescription = "";
                 if (szActivity.StartDate != null && szActivity.StartDate != "")
                 {
                     try
                     {
-                        appointment.StartTime = DateTime.Parse(szActivity.StartDate);
+                        journal.StartTime = DateTime.Parse(szActivity.StartDate);
                     }
                     catch (Exception exx)
                     {
@@ -988,14 +986,14 @@ namespace MiroVik
                 {
                     try
                     {
-                        appointment.EndTime = DateTime.Parse(szActivity.EndDate);
+                        journal.EndTime = DateTime.Parse(szActivity.EndDate);
                     }
                     catch (Exception exx)
                     {
                     }
                 }
 
-                //add attachments ,if any in appointment object
+                //add attachments ,if any in journal object
                 if (szActivity.Attachments.Count() > 0)
                 {
                     foreach (string atchmntFilePath in szActivity.Attachments)
@@ -1006,7 +1004,7 @@ namespace MiroVik
                             {
                                 byte[] data = File.ReadAllBytes(atchmntFilePath);  /* Read all bytes off the attachment file*/
                                 string atchmntFileName = Path.GetFileName(atchmntFilePath); /* Extract file name from attachment file path*/
-                                appointment.Attachments.Add(atchmntFileName, @data);
+                                journal.Attachments.Add(atchmntFileName, @data);
                             }
                             catch
                             {
@@ -1032,7 +1030,7 @@ namespace MiroVik
                 {
                     if (currentFolder != null)
                     {
-                        currentFolder.AddMapiMessageItem(appointment);
+                        currentFolder.AddMapiMessageItem(journal);
                     }
                 }
                 catch (Exception exx)
@@ -1152,7 +1150,7 @@ namespace MiroVik
             {
                 if (office365orLiveconnection)
                 {
-                    createTaskItemInFolder(exchService: exservices, folderId: "task", appointment: task);
+                    createTaskItemInFolder(exchService: exservices, folderId: "task", task: task);
                 }
             }
             else
@@ -1233,7 +1231,7 @@ namespace MiroVik
             {
                 if (office365orLiveconnection)
                 {
-                    createStickyNoteInFolder(exchService: exservices, folderId: "IPM.StickyNote", appointment: Note);
+                    createStickyNoteInFolder(exchService: exservices, folderId: "IPM.StickyNote", note: Note);
                 }
             }
             else
@@ -1408,7 +1406,7 @@ namespace MiroVik
             {
                 if (office365orLiveconnection)
                 {
-                    createContactItemInFolder(exchService: exservices, folderId: "contact", Appointment: aMapiContact);
+                    createContactItemInFolder(exchService: exservices, folderId: "contact", contact: aMapiContact);
 
                 }
             }
@@ -1433,21 +1431,21 @@ namespace MiroVik
             {
                 return;
             }
-            Aspose.Email.Mapi.MapiJournal appointment = new Aspose.Email.Mapi.MapiJournal();
+            Aspose.Email.Mapi.MapiJournal journal = new Aspose.Email.Mapi.MapiJournal();
 
             // fill values for required properties of apppointment object
             try
             {
 
-                appointment.Subject = szActivity.Subject;
-                appointment.Body = szActivity.Body;
-                appointment.Description = "";
-                appointment.BriefDescription = "";
+                journal.Subject = szActivity.Subject;
+                journal.Body = szActivity.Body;
+                journal.Description = "";
+                journal.BriefDescription = "";
                 if (szActivity.StartDate != null && szActivity.StartDate != "")
                 {
                     try
                     {
-                        appointment.StartTime = DateTime.Parse(szActivity.StartDate);
+                        journal.StartTime = DateTime.Parse(szActivity.StartDate);
                     }
                     catch (Exception exx)
                     {
@@ -1457,14 +1455,14 @@ namespace MiroVik
                 {
                     try
                     {
-                        appointment.EndTime = DateTime.Parse(szActivity.EndDate);
+                        journal.EndTime = DateTime.Parse(szActivity.EndDate);
                     }
                     catch (Exception exx)
                     {
                     }
                 }
 
-                //add attachments ,if any in appointment object
+                //add attachments ,if any in journal object
                 if (szActivity.Attachments.Count() > 0)
                 {
                     foreach (string atchmntFilePath in szActivity.Attachments)
@@ -1475,7 +1473,7 @@ namespace MiroVik
                             {
                                 byte[] data = File.ReadAllBytes(atchmntFilePath);  /* Read all bytes off the attachment file*/
                                 string atchmntFileName = Path.GetFileName(atchmntFilePath); /* Extract file name from attachment file path*/
-                                appointment.Attachments.Add(atchmntFileName, @data);
+                                journal.Attachments.Add(atchmntFileName, @data);
                             }
                             catch
                             {
@@ -1492,7 +1490,7 @@ namespace MiroVik
             {
                 if (types == "MSG")
                 {
-                    appointment.Save(OutPutPath);
+                    journal.Save(OutPutPath);
                 }
             }
             catch (Exception exx)
@@ -1560,49 +1558,49 @@ namespace MiroVik
             else
             {
 
-                Aspose.Email.Mapi.MapiTask appointment;
+                Aspose.Email.Mapi.MapiTask task;
 
-                appointment = new Aspose.Email.Mapi.MapiTask();
+                task = new Aspose.Email.Mapi.MapiTask();
 
                 try
                 {
 
 
-                    appointment.Subject = szTask.Subject;
+                    task.Subject = szTask.Subject;
                     try
                     {
                         if (szTask.Body != "")
                         {
-                            appointment.Body = szTask.Body;
+                            task.Body = szTask.Body;
                         }
                         else if (szTask.HTMLBody != "")
                         {
-                            appointment.SetBodyContent(szTask.HTMLBody, Aspose.Email.Mapi.BodyContentType.HTML);
+                            task.SetBodyContent(szTask.HTMLBody, Aspose.Email.Mapi.BodyContentType.HTML);
                         }
                         else if (szTask.RTFBody != "")
                         {
-                            appointment.SetBodyContent(szTask.RTFBody, Aspose.Email.Mapi.BodyContentType.RTF);
+                            task.SetBodyContent(szTask.RTFBody, Aspose.Email.Mapi.BodyContentType.RTF);
                         }
                         else
                         {
-                            appointment.Body = szTask.Body;
+                            task.Body = szTask.Body;
                         }
                     }
                     catch
                     {
 
                     }
-                    appointment.PercentComplete = szTask.PercentComplete;
-                    appointment.EstimatedEffort = szTask.EstimatedEffort;
-                    appointment.ActualEffort = szTask.ActualEffort;
-                    appointment.History = Aspose.Email.Mapi.MapiTaskHistory.Assigned;
-                    appointment.LastUpdate = DateTime.Now;
-                    appointment.Users.Owner = szTask.Owner;
+                    task.PercentComplete = szTask.PercentComplete;
+                    task.EstimatedEffort = szTask.EstimatedEffort;
+                    task.ActualEffort = szTask.ActualEffort;
+                    task.History = Aspose.Email.Mapi.MapiTaskHistory.Assigned;
+                    task.LastUpdate = DateTime.Now;
+                    task.Users.Owner = szTask.Owner;
                     if (szTask.StartDate != null && szTask.StartDate != "")
                     {
                         try
                         {
-                            appointment.StartDate = DateTime.Parse(szTask.StartDate);
+                            task.StartDate = DateTime.Parse(szTask.StartDate);
                         }
                         catch (Exception exx)
                         {
@@ -1612,14 +1610,14 @@ namespace MiroVik
                     {
                         try
                         {
-                            appointment.DueDate = DateTime.Parse(szTask.DueDate);
+                            task.DueDate = DateTime.Parse(szTask.DueDate);
                         }
                         catch (Exception exx)
                         {
                         }
                     }
 
-                    //add attachments ,if any in appointment object
+                    //add attachments ,if any in task object
                     if (szTask.Attachments.Count() > 0)
                     {
                         foreach (string atchmntFilePath in szTask.Attachments)
@@ -1630,7 +1628,7 @@ namespace MiroVik
                                 {
                                     byte[] data = File.ReadAllBytes(atchmntFilePath);  /* Read all bytes off the attachment file*/
                                     string atchmntFileName = Path.GetFileName(atchmntFilePath); /* Extract file name from attachment file path*/
-                                    appointment.Attachments.Add(atchmntFileName, @data);
+                                    task.Attachments.Add(atchmntFileName, @data);
                                 }
                                 catch
                                 {
@@ -1648,7 +1646,7 @@ namespace MiroVik
                     if (types == "MSG")
                     {
 
-                        appointment.Save(OutPutPath , Aspose.Email.Mapi.TaskSaveFormat.Msg);
+                        task.Save(OutPutPath , Aspose.Email.Mapi.TaskSaveFormat.Msg);
                     }
                 }
                 catch (Exception exx)
@@ -2852,13 +2850,13 @@ namespace MiroVik
         }
 
         #region OFfice365 Connection methods
-        private void createContactItemInFolder(ExchangeService exchService, string folderId, Aspose.Email.Mapi.MapiContact Appointment)
+        private void createContactItemInFolder(ExchangeService exchService, string folderId, Aspose.Email.Mapi.MapiContact contact)
         {
             try
             {
                 if (folderID != null)
                 {
-                    CreateNewContactItemInFolder(exchService, folderID.Id, Appointment);
+                    CreateNewContactItemInFolder(exchService, folderID.Id, contact);
                 }
             }
             catch (Exception exx)
@@ -3037,8 +3035,7 @@ namespace MiroVik
                         }
                     }
                 }
-                Folder NewFolder = root;
-                return NewFolder;
+                return root;
             }
             catch (Exception exx)
             {
@@ -3062,19 +3059,17 @@ namespace MiroVik
                 return NewFolder;
             }
         }
-        private static void CreateNewContactItemInFolder(ExchangeService exchangeService, FolderId folderId, Aspose.Email.Mapi.MapiContact Appointment)
+        private static void CreateNewContactItemInFolder(ExchangeService exchangeService, FolderId folderId, Aspose.Email.Mapi.MapiContact contact)
         {
             try
             {
                 Microsoft.Exchange.WebServices.Data.Contact message = new Microsoft.Exchange.WebServices.Data.Contact(exchangeService);
-                Aspose.Email.Mapi.MapiContact contact = new Aspose.Email.Mapi.MapiContact();
                 PhysicalAddressEntry outputPhysicalAddressWorkEntry = new PhysicalAddressEntry();
                 PhysicalAddressEntry outputPhysicalAddressHomeEntry = new PhysicalAddressEntry();
                 PhysicalAddressEntry outputPhysicalAddressOtherEntry = new PhysicalAddressEntry();
                 EmailAddress emailAddress1 = new EmailAddress();
                 EmailAddress emailAddress2 = new EmailAddress();
                 EmailAddress emailAddress3 = new EmailAddress();
-                contact = Appointment;
                 string szDisplayName = contact.NameInfo.DisplayName;
                 if (!string.IsNullOrEmpty(szDisplayName))
                 {
@@ -3433,14 +3428,12 @@ namespace MiroVik
             try
             {
                 Microsoft.Exchange.WebServices.Data.Appointment item = new Microsoft.Exchange.WebServices.Data.Appointment(exchangeService);
-                Aspose.Email.Mapi.MapiCalendar m_objMapiAppointment = new Aspose.Email.Mapi.MapiCalendar();
                 try
                 {
-                    m_objMapiAppointment = appointment;
-                    item.Body = m_objMapiAppointment.Body;
-                    if (m_objMapiAppointment.Attachments.Count > 0)
+                    item.Body = appointment.Body;
+                    if (appointment.Attachments.Count > 0)
                     {
-                        foreach (var attachment in m_objMapiAppointment.Attachments)
+                        foreach (var attachment in appointment.Attachments)
                         {
                             try
                             {
@@ -3451,10 +3444,10 @@ namespace MiroVik
                             }
                         }
                     }
-                    item.Start = m_objMapiAppointment.StartDate;
-                    item.Subject = m_objMapiAppointment.Subject;
-                    item.Location = m_objMapiAppointment.Location;
-                    item.End = m_objMapiAppointment.EndDate;
+                    item.Start = appointment.StartDate;
+                    item.Subject = appointment.Subject;
+                    item.Location = appointment.Location;
+                    item.End = appointment.EndDate;
                 }
                 catch
                 {
@@ -3472,16 +3465,16 @@ namespace MiroVik
             {
             }
         }
-        private static void CreateStickyNoteItemInFolder(ExchangeService exchangeService, FolderId folderId, Aspose.Email.Mapi.MapiNote appointment)
+        private static void CreateStickyNoteItemInFolder(ExchangeService exchangeService, FolderId folderId, Aspose.Email.Mapi.MapiNote note)
         {
             try
             {
                 Microsoft.Exchange.WebServices.Data.EmailMessage item = new Microsoft.Exchange.WebServices.Data.EmailMessage(exchangeService);
                 try
                 {
-                    item.Body = new MessageBody(BodyType.Text, appointment.Body);
+                    item.Body = new MessageBody(BodyType.Text, note.Body);
                     item.ItemClass = @"IPM.StickyNote";
-                    item.Subject = appointment.Subject;
+                    item.Subject = note.Subject;
                 }
                 catch
                 {
@@ -3499,20 +3492,19 @@ namespace MiroVik
             {
             }
         }
-        private static void CreateTaskItemInFolder(ExchangeService exchangeService, FolderId folderId, Aspose.Email.Mapi.MapiMessage appointment)
+        private static void CreateTaskItemInFolder(ExchangeService exchangeService, FolderId folderId, Aspose.Email.Mapi.MapiMessage message)
         {
 
             try
             {
                 Microsoft.Exchange.WebServices.Data.Task item = new Microsoft.Exchange.WebServices.Data.Task(exchangeService);
-                Aspose.Email.Mapi.MapiTask m_objMapiAppointment = new Aspose.Email.Mapi.MapiTask();
-                m_objMapiAppointment = (Aspose.Email.Mapi.MapiTask)appointment.ToMapiMessageItem();
+                Aspose.Email.Mapi.MapiTask task = (Aspose.Email.Mapi.MapiTask)message.ToMapiMessageItem();
                 try
                 {
-                    item.Body = m_objMapiAppointment.Body;
-                    if (m_objMapiAppointment.Attachments.Count > 0)
+                    item.Body = task.Body;
+                    if (task.Attachments.Count > 0)
                     {
-                        foreach (var attachment in m_objMapiAppointment.Attachments)
+                        foreach (var attachment in task.Attachments)
                         {
                             try
                             {
@@ -3523,9 +3515,9 @@ namespace MiroVik
                             }
                         }
                     }
-                    item.StartDate = m_objMapiAppointment.StartDate;
-                    item.Subject = m_objMapiAppointment.Subject;
-                    item.DueDate = m_objMapiAppointment.DueDate;
+                    item.StartDate = task.StartDate;
+                    item.Subject = task.Subject;
+                    item.DueDate = task.DueDate;
                 }
                 catch
                 {
@@ -3543,20 +3535,18 @@ namespace MiroVik
             {
             }
         }
-        private static void CreateTaskItemInFolder(ExchangeService exchService, FolderId folderId, Aspose.Email.Mapi.MapiTask appointment)
+        private static void CreateTaskItemInFolder(ExchangeService exchService, FolderId folderId, Aspose.Email.Mapi.MapiTask task)
         {
 
             try
             {
                 Microsoft.Exchange.WebServices.Data.Task item = new Microsoft.Exchange.WebServices.Data.Task(exchService);
-                Aspose.Email.Mapi.MapiTask m_objMapiAppointment = new Aspose.Email.Mapi.MapiTask();
-                m_objMapiAppointment = appointment;
                 try
                 {
-                    item.Body = m_objMapiAppointment.Body;
-                    if (m_objMapiAppointment.Attachments.Count > 0)
+                    item.Body = task.Body;
+                    if (task.Attachments.Count > 0)
                     {
-                        foreach (var attachment in m_objMapiAppointment.Attachments)
+                        foreach (var attachment in task.Attachments)
                         {
                             try
                             {
@@ -3567,9 +3557,9 @@ namespace MiroVik
                             }
                         }
                     }
-                    item.StartDate = m_objMapiAppointment.StartDate;
-                    item.Subject = m_objMapiAppointment.Subject;
-                    item.DueDate = m_objMapiAppointment.DueDate;
+                    item.StartDate = task.StartDate;
+                    item.Subject = task.Subject;
+                    item.DueDate = task.DueDate;
                 }
                 catch
                 {
@@ -3603,26 +3593,26 @@ namespace MiroVik
             {
             }
         }
-        private void createTaskItemInFolder(ExchangeService exchService, string folderId, Aspose.Email.Mapi.MapiTask appointment)
+        private void createTaskItemInFolder(ExchangeService exchService, string folderId, Aspose.Email.Mapi.MapiTask task)
         {
             try
             {
                 if (folderID != null)
                 {
-                    CreateTaskItemInFolder(exchService, folderID.Id, appointment);
+                    CreateTaskItemInFolder(exchService, folderID.Id, task);
                 }
             }
             catch (Exception exx)
             {
             }
         }
-        private void createStickyNoteInFolder(ExchangeService exchService, string folderId, Aspose.Email.Mapi.MapiNote appointment)
+        private void createStickyNoteInFolder(ExchangeService exchService, string folderId, Aspose.Email.Mapi.MapiNote note)
         {
             try
             {
                 if (folderID != null)
                 {
-                    CreateStickyNoteItemInFolder(exchService, folderID.Id, appointment);
+                    CreateStickyNoteItemInFolder(exchService, folderID.Id, note);
                 }
             }
             catch (Exception exx)
@@ -3634,7 +3624,7 @@ namespace MiroVik
         {
             if (office365orLiveconnection)
             {
-                createContactItemInFolder(exchService: exservices, folderId: "contact", Appointment: mContact);
+                createContactItemInFolder(exchService: exservices, folderId: "contact", contact: mContact);
             }
         }
         public void ImportOffice365Calander(Aspose.Email.Mapi.MapiCalendar mAppointment)
@@ -3649,7 +3639,7 @@ namespace MiroVik
         {
             if (office365orLiveconnection)
             {
-                createTaskItemInFolder(exchService: exservices, folderId: "task", appointment: mTask);
+                createTaskItemInFolder(exchService: exservices, folderId: "task", task: mTask);
             }
         }
 
@@ -3663,7 +3653,7 @@ namespace MiroVik
 
         public void ImportOffice365StickyNote(Aspose.Email.Mapi.MapiNote mapiItems)
         {
-            createStickyNoteInFolder(exchService: exservices, folderId: "IPM.StickyNote", appointment: mapiItems);
+            createStickyNoteInFolder(exchService: exservices, folderId: "IPM.StickyNote", note: mapiItems);
         }
         #endregion
     }
