@@ -29,8 +29,8 @@ namespace MiroVik
         private TextBox txtEmailAddress;
         private Label label5;
         private TextBox txtPassword;
-        private Button button1;
-        private Button SignInAccountbutton;
+        private Button btnSignIn;
+        private Button btnCancel;
         private Product _pd = null;
         private bool _CancelProcess = true;
         private string _SERVER;
@@ -87,7 +87,7 @@ namespace MiroVik
             _Connected = false;
             _ConnectFinished = false;
             _ErrorMessage = "";
-            button1.Enabled = false;
+            btnSignIn.Enabled = false;
             Thread connectThread = new Thread(new ThreadStart(ConnectWorker));
             connectThread.Start();
             while (_ConnectFinished == false)
@@ -95,7 +95,7 @@ namespace MiroVik
                 Application.DoEvents();
                 Thread.Sleep(100);
             }
-            button1.Enabled = true;
+            btnSignIn.Enabled = true;
         }
         private bool TryConnect(string userName, string password, string serverAddress)
         {
@@ -107,7 +107,6 @@ namespace MiroVik
                     exservices = new ExchangeService();
                     exservices.Credentials = new WebCredentials(userName, password);
                     exservices.Url = new Uri("https://outlook.office365.com/EWS/Exchange.asmx");
-                    Mailbox mailboxToAccess = new Mailbox(userName);
 
                     try
                     {
@@ -131,7 +130,6 @@ namespace MiroVik
                     exservices.UseDefaultCredentials = false;
                     exservices.Credentials = new WebCredentials(userName, password);
                     exservices.Url = new Uri("https://" + serverAddress + "/EWS/Exchange.asmx");
-                    Mailbox mailboxToAccess = new Mailbox(userName);
 
                     try
                     {
@@ -218,7 +216,7 @@ namespace MiroVik
                 return false;
             }
         }
-        private void lbtSignIn_Click(object sender, EventArgs e)
+        private void btnSignIn_Click(object sender, EventArgs e)
         {
             if (SERVER == "Live")
             {
@@ -386,8 +384,8 @@ namespace MiroVik
             txtEmailAddress = new System.Windows.Forms.TextBox();
             label5 = new System.Windows.Forms.Label();
             txtPassword = new System.Windows.Forms.TextBox();
-            button1 = new System.Windows.Forms.Button();
-            SignInAccountbutton = new System.Windows.Forms.Button();
+            btnSignIn = new System.Windows.Forms.Button();
+            btnCancel = new System.Windows.Forms.Button();
             SuspendLayout();
             // 
             // labelcompName
@@ -493,33 +491,33 @@ namespace MiroVik
             txtPassword.Size = new System.Drawing.Size(254, 20);
             txtPassword.TabIndex = 20;
             // 
-            // button1
+            // btnSignIn
             // 
-            button1.Image = ((System.Drawing.Image)(resources.GetObject("button1.Image")));
-            button1.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
-            button1.Location = new System.Drawing.Point(153, 134);
-            button1.Name = "button1";
-            button1.Size = new System.Drawing.Size(123, 38);
-            button1.TabIndex = 15;
-            button1.Text = " Sign in to account";
-            button1.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
-            button1.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageBeforeText;
-            button1.UseVisualStyleBackColor = true;
-            button1.Click += new System.EventHandler(lbtSignIn_Click);
+            btnSignIn.Image = ((System.Drawing.Image)(resources.GetObject("btnSignIn.Image")));
+            btnSignIn.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            btnSignIn.Location = new System.Drawing.Point(153, 134);
+            btnSignIn.Name = "btnSignIn";
+            btnSignIn.Size = new System.Drawing.Size(123, 38);
+            btnSignIn.TabIndex = 15;
+            btnSignIn.Text = " Sign in to account";
+            btnSignIn.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            btnSignIn.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageBeforeText;
+            btnSignIn.UseVisualStyleBackColor = true;
+            btnSignIn.Click += new System.EventHandler(btnSignIn_Click);
             // 
-            // SignInAccountbutton
+            // btnCancel
             // 
-            SignInAccountbutton.Image = ((System.Drawing.Image)(resources.GetObject("SignInAccountbutton.Image")));
-            SignInAccountbutton.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
-            SignInAccountbutton.Location = new System.Drawing.Point(282, 134);
-            SignInAccountbutton.Name = "SignInAccountbutton";
-            SignInAccountbutton.Size = new System.Drawing.Size(97, 38);
-            SignInAccountbutton.TabIndex = 16;
-            SignInAccountbutton.Text = "Cancel";
-            SignInAccountbutton.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
-            SignInAccountbutton.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageBeforeText;
-            SignInAccountbutton.UseVisualStyleBackColor = true;
-            SignInAccountbutton.Click += new System.EventHandler(btnCancel_Click);
+            btnCancel.Image = ((System.Drawing.Image)(resources.GetObject("btnCancel.Image")));
+            btnCancel.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            btnCancel.Location = new System.Drawing.Point(282, 134);
+            btnCancel.Name = "btnCancel";
+            btnCancel.Size = new System.Drawing.Size(97, 38);
+            btnCancel.TabIndex = 16;
+            btnCancel.Text = "Cancel";
+            btnCancel.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            btnCancel.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageBeforeText;
+            btnCancel.UseVisualStyleBackColor = true;
+            btnCancel.Click += new System.EventHandler(btnCancel_Click);
             // 
             // ConnectToLiveOffice365
             // 
@@ -537,8 +535,8 @@ namespace MiroVik
             Controls.Add(txtEmailAddress);
             Controls.Add(label5);
             Controls.Add(txtPassword);
-            Controls.Add(button1);
-            Controls.Add(SignInAccountbutton);
+            Controls.Add(btnSignIn);
+            Controls.Add(btnCancel);
             Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
             Name = "ConnectToLiveOffice365";
             Text = "Connect to Microsoft Exchange account to send campaign";

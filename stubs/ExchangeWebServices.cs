@@ -93,13 +93,6 @@ namespace Microsoft.Exchange.WebServices.Data
         public string Password { get; }
     }
 
-    public class Mailbox
-    {
-        public Mailbox(string address)
-        {
-        }
-    }
-
     public class FolderView
     {
         public FolderView(int pageSize)

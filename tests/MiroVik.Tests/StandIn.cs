@@ -109,8 +109,8 @@ namespace MiroVik.Tests
             };
         }
 
-        public static readonly Action<Form> SignIn = dialog => ((Button)dialog.Controls["button1"]).PerformClick();
-        public static readonly Action<Form> Cancel = dialog => ((Button)dialog.Controls["SignInAccountbutton"]).PerformClick();
+        public static readonly Action<Form> SignIn = dialog => ((Button)dialog.Controls["btnSignIn"]).PerformClick();
+        public static readonly Action<Form> Cancel = dialog => ((Button)dialog.Controls["btnCancel"]).PerformClick();
 
         // Signs a new MailsStore in to a new Office 365 mailbox of the stand-in server, as a converter does first.
         public static MailsStore SignedIn(StandInServer server, out string mailbox, string user = "jane@contoso.com")
