@@ -110,8 +110,7 @@ namespace MiroVik
 
                     string CurAttKey = ARRAYLIST[i].ToString().PadRight(16, '0');
 
-                    ExMessageAttachment AccountAtt = new ExMessageAttachment();
-                    AccountAtt = GetSingleAttachmentInfo2(inlocalDBRecord.AttachmentTableName, CurAttKey, inlocalDBRecord);
+                    ExMessageAttachment AccountAtt = GetSingleAttachmentInfo2(inlocalDBRecord.AttachmentTableName, CurAttKey, inlocalDBRecord);
 
                     AttachmentList.Add(AccountAtt);
                 }
@@ -291,20 +290,17 @@ namespace MiroVik
                     {
                         JET_COLUMNID columnid = (JET_COLUMNID)colValue;
 
-                        byte[] resultsBytes = Api.RetrieveColumn(instance, table, columnid);
-                        retBYTE = resultsBytes;
+                        retBYTE = Api.RetrieveColumn(instance, table, columnid);
                     }
                     catch
                     {
-                        byte[] bin = new byte[32];
-                        retBYTE = bin;
+                        retBYTE = new byte[32];
                     }
                 }
             }
             catch
             {
-                byte[] bin = new byte[32];
-                retBYTE = bin;
+                retBYTE = new byte[32];
             }
             return retBYTE;
         }
@@ -548,8 +544,6 @@ namespace MiroVik
                                 if (!string.IsNullOrEmpty(Cur_From) || !string.IsNullOrEmpty(Cur_Subject))
                                 {
                                     ExMailHeaderClass MailHeader = new ExMailHeaderClass();
-
-                                    MailHeader = new ExMailHeaderClass();
                                     MailHeader.szNo = MessageNumber;
                                     MailHeader.szATTSTAT = Cur_AttStat;
                                     MailHeader.szMAILSIZE = arrBuffer[INDEX_KMAIL_SIZE].ToString();

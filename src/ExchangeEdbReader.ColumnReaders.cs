@@ -23,7 +23,7 @@ namespace MiroVik
             {
                 ColumnsWithIndex = new List<ExSetColumnNameWithIndex>();
 
-                long numofrec = (long)0;
+                long numofrec = 0;
                 foreach (Microsoft.Isam.Esent.Interop.ColumnInfo cl in Microsoft.Isam.Esent.Interop.Api.GetTableColumns(session, dbid, tableName))
                 {
 

@@ -361,10 +361,9 @@ namespace MiroVik
                     var mbNumFolderID = rFolderDetail.MailBoxID.ToString().ToLower();
                     //Getting Table Name To Read Data
                     var sBodyTableName = GetTableName(mbNumFolderID, nTableVersion, sRandomTableName);
-                    var sMessageTable = sBodyTableName;
                     var sAttachmentTableName = GetTableNameStarting(nTableVersion, "\x00013704");
 
-                    ReadFolderMessages(sBodyTableName, sNID, nTableVersion.ToString(), 0, sMessageTable, GetTableName(mbNumFolderID, nTableVersion, sAttachmentTableName), mbNumFolderID, sTopParentFID, sFolderHierachy, "", "", rFolderDetail);
+                    ReadFolderMessages(sBodyTableName, sNID, nTableVersion.ToString(), 0, sBodyTableName, GetTableName(mbNumFolderID, nTableVersion, sAttachmentTableName), mbNumFolderID, sTopParentFID, sFolderHierachy, "", "", rFolderDetail);
                 }
             }
             catch (Exception ex)

@@ -66,8 +66,7 @@ namespace MiroVik
                     try
                     {
                         joinedValues = EvYPGk25uNodpfSiAI.BTXbbvcmiB49KPtren.JoinStrings(columnValues, separator);
-                        List<string> values = new List<string>();
-                        values = GetSplitToken(joinedValues, separator, false);
+                        List<string> values = GetSplitToken(joinedValues, separator, false);
                         List<HashGeyTable> columnList = new List<HashGeyTable>();
                         foreach (ExSetColumnNameWithIndex exSetColumnNameWithIndex in ColumnsWithIndex)
                         {

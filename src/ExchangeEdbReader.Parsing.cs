@@ -516,10 +516,8 @@ namespace MiroVik
                 {
                     long fileTime;
                     DateTime localTime;
-                    string localText;
                     byte[] bytes;
                     DateTime utcTime;
-                    string utcText;
                     if (isHex == false)
                     {
                         fileTime = Convert.ToInt64(value);
@@ -529,8 +527,7 @@ namespace MiroVik
                             localTime = DateTime.FromFileTime(fileTime);
                             year = localTime.Year;
                             result = localTime.ToString();
-                            localText = result;
-                            return localText;
+                            return result;
                         }
                     }
                     else
@@ -541,8 +538,7 @@ namespace MiroVik
                             utcTime = DateTime.FromFileTimeUtc(BitConverter.ToInt64(bytes, 0));
                             year = utcTime.Year;
                             result = utcTime.ToString();
-                            utcText = result;
-                            return utcText;
+                            return result;
                         }
                     }
                 }
@@ -647,9 +643,7 @@ namespace MiroVik
             string result;
             try
             {
-                string body = string.Empty;
-                body = ReadMessageBody(header.BodyTableName, nodeId, columnName, header);
-                result = body;
+                result = ReadMessageBody(header.BodyTableName, nodeId, columnName, header);
             }
             catch
             {
